@@ -1,0 +1,21 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using PrefabsPoolControl;
+
+public class AutoDespawn : MonoBehaviour
+{
+    public float Time;
+
+    private void OnEnable()
+    {
+        StartCoroutine(Despawn());
+    }
+
+    IEnumerator Despawn()
+    {
+        yield return new WaitForSeconds(Time);
+        SpawnPool.Despawn(transform);
+    }
+
+}

@@ -1,0 +1,9 @@
+using PrefabsPoolControl;
+using UnityEngine;
+
+/// <summary>
+/// StartGame has an empty body.
+/// </summary>
+public class CountSeedController : MonoBehaviour {
+    private void StartGame() {}
+}

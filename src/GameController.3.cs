@@ -1,0 +1,51 @@
+using Skills;
+using GameHelpers;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using Utils.Managers;
+using PathologicalGames;
+using UIHandle;
+
+public partial class GameController : MonoBehaviour
+{
+    public void ButtonTestMechanic()
+    {
+        // _isNext gates the button; presses are ignored until it is set true again.
+        if (!_isNext)
+        {
+            return;
+        }
+
+        _isNext = false;
+
+        KnifeList.Clear();
+        LoadStageTest();
+        // Stops a running TestHandle before starting a fresh one, so repeated presses never leave
+        // two test routines running at once.
+        StopCoroutine("TestHandle");
+        StartCoroutine(TestHandle());
+        LoadInfoStage();
+    }
+
+    public void LoadStageTest()
+    {
+        CountLevel = _listSelect[CurrentStage].DataInfors.Count;
+        _dataMonster = _listSelect[CurrentStage].DataInfors[CurrentLevel];
+
+        // One-based index across all stages, e.g. stage 2 with 5 levels and level 3 gives 3 + 1 +
+        // 10 = 14.
+        CountStageFinish = CurrentLevel + 1 + (CurrentStage * CountLevel);
+
+        PrefabsPoolControl.SpawnPool.DespawnAll();
+        PoolManager.Pools["PoolUi"].DespawnAll();
+        PoolManager.Pools["PoolUiPvp"].DespawnAll();
+
+        IsPlaying = true;
+
+        PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.FxBgNormal, SpawnKnifePoss.position, Quaternion.identity);
+
+    }
+}

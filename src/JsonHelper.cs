@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class JsonHelper
+{
+    public static List<T> FromJson<T>(string json)
+    {
+        Wrapper<T> wrapper = JsonUtility.FromJson<Wrapper<T>>(json);
+
+        return wrapper.Items;
+    }
+
+    public static string ToJson<T>(List<T> array)
+    {
+        Wrapper<T> wrapper = new Wrapper<T>();
+
+        wrapper.Items = array;
+
+        return JsonUtility.ToJson(wrapper);
+    }
+
+    public static string ToJson<T>(List<T> array, bool prettyPrint)
+    {
+        Wrapper<T> wrapper = new Wrapper<T>();
+
+        wrapper.Items = array;
+
+        return JsonUtility.ToJson(wrapper, prettyPrint);
+    }
+
+    [System.Serializable]
+    private class Wrapper<T>
+    {
+        public List<T> Items;
+    }
+}

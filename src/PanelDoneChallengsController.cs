@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shown when a challenge is completed, with options to go back to chapter select or play the next
+/// challenge.
+/// </summary>
+public class PanelDoneChallengsController : MonoBehaviour
+{
+    public Text TextCoin;
+    public Text TxtChapName;
+    public Text TxtChallengesStage;
+    /// <summary>
+    /// Not serialized, so it always starts false and is set only while the panel is open.
+    /// </summary>
+    [System.NonSerialized]
+    public bool ActivePanelDone;
+
+    private void OnEnable()
+    {
+        ActivePanelDone = true;
+        TxtChapName.text = GameController.Ins.ChapName;
+        // Challenges is zero-based, so 0 is shown as challenge 1.
+        TxtChallengesStage.text = "CHAllENGES " + (GameController.Ins.Challenges + 1) + " COMPLETE";
+    }
+
+    public void ButtonBack()
+    {
+        SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Button_click1, 1);
+        ActivePanelDone = false;
+        gameObject.SetActive(false);
+        CanvasController.Ins.PanelSellectChap.gameObject.SetActive(true);
+        CanvasController.Ins.GameScence.gameObject.SetActive(false);
+    }
+
+    public void ButtonNexChallenges()
+    {
+        SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Button_click1, 1);
+        ActivePanelDone = false;
+        // The next stage is loaded before the panel is hidden.
+        GameController.Ins.LoadStage();
+        gameObject.SetActive(false);
+    }
+}
