@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PrefabsPoolControl;
+using static PrefabsPoolControl;
 
 public class AutoDespawn : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PrefabsPoolControl;
+using static PrefabsPoolControl;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-using PrefabsPoolControl;
+using static PrefabsPoolControl;
 using Spine.Unity;
 using UnityEngine;
 

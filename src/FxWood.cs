@@ -1,6 +1,6 @@
 using UnityEngine;
 using Spine.Unity;
-using PrefabsPoolControl;
+using static PrefabsPoolControl;
 using Spine;
 
 public class FxWood : MonoBehaviour

@@ -1,4 +1,3 @@
-using DarkTonic.MasterAudio;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using Spine.Unity;
 using UnityEngine.UI;
 using Firebase;
 using Firebase.Analytics;
-using Google.Play.Review;
 using System.Linq;
 using System;
 public partial class GameController : MonoBehaviour

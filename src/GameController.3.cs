@@ -1,13 +1,7 @@
-using Skills;
-using GameHelpers;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
-using Utils.Managers;
 using PathologicalGames;
-using UIHandle;
 
 public partial class GameController : MonoBehaviour
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 using DG.Tweening;
-using JsonFx.Json;
 using System;
 using Spine.Unity;
 
@@ -2858,7 +2856,7 @@ public partial class GameController : MonoBehaviour
 				MonsterPossition = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool._23Monster_DeadlySkull,
 					MonsterPossition.position, Quaternion.identity);
 				_hitAudioClip = LoadRefSounds.Ins.SoundControllerTmp.Hit_DeadlySkull;
-				_dataMonster.IdKnifeActive = 223;
+				_dataMonster.IdKnifeActive = 222;
 			}
 
 			else if (mechanic.Contains("H3"))

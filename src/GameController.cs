@@ -101,6 +101,51 @@ public partial class GameController : MonoBehaviour
 
 
     private string BossDefeat;
+
+    // Mechanic names per stage, filled in the inspector; each entry is also a monster Animator
+    // state name.
+    public List<string> Mechanic1;
+    public List<string> Mechanic2;
+    public List<string> Mechanic3;
+    public List<string> Mechanic4;
+    public List<string> Mechanic5;
+    public List<string> Mechanic6;
+    public List<string> Mechanic7;
+    public List<string> Mechanic8;
+    public List<string> Mechanic9;
+    public List<string> Mechanic10;
+    public List<string> Mechanic11;
+    public List<string> Mechanic12;
+    public List<string> Mechanic13;
+    public List<string> Mechanic14;
+    public List<string> Mechanic15;
+    public List<string> Mechanic16;
+    public List<string> Mechanic17;
+    public List<string> Mechanic18;
+    public List<string> Mechanic19;
+    public List<string> Mechanic20;
+    public List<string> Mechanic21;
+    public List<string> Mechanic22;
+    public List<string> Mechanic23;
+    public List<string> Mechanic24;
+    public List<string> Mechanic25;
+    public List<string> Mechanic26;
+    public List<string> Mechanic27;
+    public List<string> Mechanic28;
+    public List<string> Mechanic29;
+    public List<string> Mechanic30;
+    public List<string> Mechanic31;
+    public List<string> Mechanic32;
+    public List<string> Mechanic33Enless;
+    public List<string> MechanicPvp;
+
+    // Owned knife ids, rebuilt by the shop; the use-all option picks a random one for each knife.
+    public List<int> ListIdKnifeActive = new List<int>();
+    private List<Transform> _listCountKnife = new List<Transform>();
+    private List<Transform> _listCountKnifePvp = new List<Transform>();
+    // Lets the mechanic test button start once; TestHandle sets it back when it ends.
+    private bool _isNext = true;
+
     void Awake()
     {
         Ins = this;

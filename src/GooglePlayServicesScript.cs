@@ -1,5 +1,4 @@
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using System;
 using System.Collections;
 using System.Collections.Generic;

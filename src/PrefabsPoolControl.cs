@@ -15,3 +15,14 @@ public class PrefabsPoolControl : MonoBehaviour
         SpawnPool = PoolManager.Pools["Prefaps"];
     }
 }
+
+/// <summary>
+/// Lets a prefab spawn itself from the shared pool, as the gift button does with ItemDrop_01.
+/// </summary>
+public static class PrefabsPoolExtension
+{
+    public static Transform Spawn(this GameObject prefab)
+    {
+        return PrefabsPoolControl.SpawnPool.Spawn(prefab);
+    }
+}

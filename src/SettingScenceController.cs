@@ -1,4 +1,3 @@
-using Dentedpixel.LTExamples;
 using Firebase;
 using Firebase.Analytics;
 using UnityEngine;

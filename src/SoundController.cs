@@ -118,3 +118,134 @@ public class SoundControllerTmp
     public AudioClip You_Lose;
     public AudioClip You_Win;
 }
+
+/// <summary>
+/// Plays every sound of the game through two AudioSources on its own object: one for effects and
+/// one for the background loop. The settings start from PlayerPrefs (SoundKey and MusicKey, 0 is
+/// on) and the settings panel sets them through OnSound and OnMusic.
+/// </summary>
+public class SoundController : MonoBehaviour
+{
+    public static SoundController Instance;
+
+    private AudioSource _soundSource;
+    private AudioSource _musicSource;
+    private bool _onSound = true;
+    private bool _onMusic = true;
+    // Set when a stage clear stops the loop; it comes back once a stage is in play again or the
+    // home screen shows.
+    private bool _isMusicStopped;
+
+    /// <summary>
+    /// Effects play only while this is true; switching it off also cuts the effect playing.
+    /// </summary>
+    public bool OnSound
+    {
+        get { return _onSound; }
+        set
+        {
+            _onSound = value;
+            if (!_onSound)
+            {
+                _soundSource.Stop();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The background loop plays only while this is true; setting it starts or stops the loop.
+    /// </summary>
+    public bool OnMusic
+    {
+        get { return _onMusic; }
+        set
+        {
+            _onMusic = value;
+            if (_onMusic)
+            {
+                PlayBackgroundSound();
+            }
+            else
+            {
+                _musicSource.Stop();
+            }
+        }
+    }
+
+    private void Awake()
+    {
+        Instance = this;
+        _soundSource = gameObject.AddComponent<AudioSource>();
+        _musicSource = gameObject.AddComponent<AudioSource>();
+        _musicSource.loop = true;
+        OnSound = PlayerPrefs.GetInt(Config.SoundKey, 0) == 0;
+    }
+
+    private void Start()
+    {
+        // Started here, after every Awake, so the clip holder is ready.
+        OnMusic = PlayerPrefs.GetInt(Config.MusicKey, 0) == 0;
+    }
+
+    private void Update()
+    {
+        if (!_isMusicStopped)
+        {
+            return;
+        }
+
+        bool isPlaying = GameController.Ins != null && GameController.Ins.IsPlaying;
+        bool isHome = CanvasController.Ins != null && CanvasController.Ins.HomeScence.gameObject.activeInHierarchy;
+        if (isPlaying || isHome)
+        {
+            _isMusicStopped = false;
+            if (_onMusic)
+            {
+                PlayBackgroundSound();
+            }
+        }
+    }
+
+    private void PlayBackgroundSound()
+    {
+        // Already looping: left as it is, so opening the settings does not restart it.
+        if (_musicSource.isPlaying || _isMusicStopped || LoadRefSounds.Ins == null)
+        {
+            return;
+        }
+
+        _musicSource.clip = LoadRefSounds.Ins.SoundControllerTmp.Music_bg_loop;
+        _musicSource.Play();
+    }
+
+    public static void PlaySoundEffect(AudioClip clip, float volume = 1)
+    {
+        if (Instance == null || !Instance._onSound || clip == null)
+        {
+            return;
+        }
+
+        Instance._soundSource.PlayOneShot(clip, volume);
+    }
+
+    public static void StopSoundEffect()
+    {
+        if (Instance == null)
+        {
+            return;
+        }
+
+        Instance._soundSource.Stop();
+    }
+
+    public static void StopBackgroundSound()
+    {
+        if (Instance == null)
+        {
+            return;
+        }
+
+        Instance._musicSource.Stop();
+        Instance._isMusicStopped = true;
+    }
+}
