@@ -20,7 +20,7 @@ public class LoadDataPlayer : MonoBehaviour
             string jsonPlayer = JsonUtility.ToJson(PlayerDataDefault);
             PlayerPrefs.SetString(Config.PlayerData, jsonPlayer);
 
-            PlayerData = PlayerDataDefault;
+            PlayerData = JsonUtility.FromJson<PlayerData>(jsonPlayer);
         }
         else
         {
@@ -38,7 +38,7 @@ public class LoadDataPlayer : MonoBehaviour
         string jsonPlayer = JsonUtility.ToJson(Ins.PlayerDataDefault);
         PlayerPrefs.SetString(Config.PlayerData, jsonPlayer);
 
-        PlayerData = Ins.PlayerDataDefault;
+        PlayerData = JsonUtility.FromJson<PlayerData>(jsonPlayer);
 
         SaveDataPlayer();
     }

@@ -20,8 +20,8 @@ public class PanelDoneChallengsController : MonoBehaviour
     {
         ActivePanelDone = true;
         TxtChapName.text = GameController.Ins.ChapName;
-        // Challenges is zero-based, so 0 is shown as challenge 1.
-        TxtChallengesStage.text = "CHAllENGES " + (GameController.Ins.Challenges + 1) + " COMPLETE";
+        // Challenges has already moved past the completed one, so it is that challenge's 1-based number.
+        TxtChallengesStage.text = "CHAllENGES " + GameController.Ins.Challenges + " COMPLETE";
     }
 
     public void ButtonBack()

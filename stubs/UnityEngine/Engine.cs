@@ -375,7 +375,7 @@ namespace UnityEngine
         // ---- serialized fields and Instantiate ----
 
         internal static bool IsSerialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+            !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 
         private static bool IsEngineType(Type t) => t.Assembly == typeof(Engine).Assembly;
 

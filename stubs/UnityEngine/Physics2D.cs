@@ -239,7 +239,13 @@ namespace UnityEngine
                     Rigidbody2D b = comps[i] as Rigidbody2D;
                     if (c == null && (b == null || bodies == null)) continue;
                     if (active == null) active = go.activeInHierarchy;
-                    if (!active.Value) break;
+                    if (!active.Value)
+                    {
+                        // An inactive object's body leaves the simulation and comes back at rest.
+                        if (b != null) b.velocity = Vector2.zero;
+                        if (b != null) b.angularVelocity = 0f;
+                        continue;
+                    }
                     if (c != null && c.enabled) colliders.Add(c);
                     if (b != null) bodies.Add(b);
                 }

@@ -1,0 +1,442 @@
+// Jobs 1-12 of JOBS.md: one short test each, driven as a player drives them (host commands, or
+// the C# call a button makes), reading what the game shows and saves.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.SocialPlatforms;
+using Xunit;
+
+public class JobTests1
+{
+    private static CanvasController Canvas => CanvasController.Ins;
+    private static GameController Game => TestGame.Game;
+    private static string Logged => string.Join("\n", Engine.Log);
+
+    // ---- throwing as a player who watches the target ----
+
+    /// <summary>Where a thing on the target will be, in degrees from the throw line, when a knife
+    /// tapped now reaches the target (the target turns 18 degrees clockwise meanwhile).</summary>
+    private static float Arrival(GameObject o)
+    {
+        var c = Game.MonsterPossition.position;
+        var p = o.transform.position;
+        return Mathf.DeltaAngle(0, Mathf.Atan2(p.x - c.x, c.y - p.y) * Mathf.Rad2Deg - 18);
+    }
+
+    /// <summary>The stuck and obstacle knives on the target.</summary>
+    private static float[] Blades() => Game.KnifeList
+        .Where(o => o.activeInHierarchy && !o.CompareTag(Config.Coin) &&
+                    Vector3.Distance(o.transform.position, Game.MonsterPossition.position) < 3)
+        .Select(Arrival).OrderBy(a => a).ToArray();
+
+    private static bool KnifeReady => Engine.AllObjects.Any(o => o.activeInHierarchy && o.CompareTag(Config.KnifeIdle));
+
+    /// <summary>The middle of the widest gap between the blades, at arrival.</summary>
+    private static float GapMiddle()
+    {
+        var a = Blades();
+        float middle = 0, widest = 0;
+        for (var i = 0; i < a.Length; i++)
+        {
+            var gap = (i + 1 < a.Length ? a[i + 1] : a[0] + 360) - a[i];
+            if (gap > widest) (widest, middle) = (gap, a[i] + gap / 2);
+        }
+        return Mathf.DeltaAngle(0, middle);
+    }
+
+    private static void WaitFor(TestGame game, Func<bool> ready)
+    {
+        for (var i = 0; i < 400 && !ready(); i++) game.Do("wait 0.016");
+    }
+
+    /// <summary>Taps when the widest gap turns under the throw line: the knife sticks.</summary>
+    private static void Throw(TestGame game)
+    {
+        WaitFor(game, () => KnifeReady && Math.Abs(GapMiddle()) < 3);
+        game.Do("tap", "wait 0.2");
+    }
+
+    /// <summary>Taps when a stuck knife turns under the throw line: the knife hits it.</summary>
+    private static void ThrowIntoKnife(TestGame game)
+    {
+        WaitFor(game, () => KnifeReady && Blades().Any(a => Math.Abs(a) < 2));
+        game.Do("tap", "wait 0.2");
+    }
+
+    /// <summary>Throws until the stage clears, then waits for the next one to load.</summary>
+    private static void ClearStage(TestGame game)
+    {
+        for (var i = 0; i < 30 && Game.IsPlaying; i++) Throw(game);
+        Assert.False(Game.IsPlaying);
+        game.Do("wait 1.2");
+    }
+
+    /// <summary>From home: a normal game played up to its first boss (stage 5).</summary>
+    private static void PlayToBoss(TestGame game)
+    {
+        game.Do("click HomeScence ButtonPlay");
+        for (var i = 0; i < 4; i++) ClearStage(game);
+        Assert.Equal(5, Game.CountStageFinish);
+    }
+
+    /// <summary>From a stage in play: one knife sticks, the next hits it, the fail is settled.</summary>
+    private static void FailStage(TestGame game)
+    {
+        Throw(game);
+        ThrowIntoKnife(game);
+        game.Do("wait 1");
+    }
+
+    // ---- the opponent's picture, from the address the data gives ----
+
+    /// <summary>Serves data/avatar.png at the opponents' avatar address while Up; else answers 404.</summary>
+    private sealed class AvatarServer : IDisposable
+    {
+        public bool Up = true;
+        private readonly HttpListener _listener;
+
+        public AvatarServer()
+        {
+            var address = new Uri(File.ReadLines(Path.Combine(TestGame.DataDir, "opponents", "AvatarChina.txt")).First().Trim());
+            var picture = File.ReadAllBytes(Path.Combine(TestGame.DataDir, "avatar.png"));
+            for (var i = 0; ; i++)
+            {
+                _listener = new HttpListener();
+                _listener.Prefixes.Add(address.GetLeftPart(UriPartial.Authority) + "/");
+                try
+                {
+                    _listener.Start();
+                    break;
+                }
+                catch (HttpListenerException) when (i < 50)
+                {
+                    Thread.Sleep(200); // another test run holds the port for a moment
+                }
+            }
+            Task.Run(async () =>
+            {
+                try
+                {
+                    while (_listener.IsListening)
+                    {
+                        var context = await _listener.GetContextAsync();
+                        context.Response.StatusCode = Up && context.Request.Url.AbsolutePath == address.AbsolutePath ? 200 : 404;
+                        if (context.Response.StatusCode == 200) await context.Response.OutputStream.WriteAsync(picture);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+                {
+                    // closed at the end of the test
+                }
+            });
+        }
+
+        public void Dispose() => _listener.Close();
+    }
+
+    /// <summary>From home, as a guest with that many coins: the versus panel.</summary>
+    private static string OpenVersus(TestGame game, int coins)
+    {
+        TestGame.Player.Coin = coins;
+        return game.Do("click HomeScence ButtonMulti", "click PanelLogin ButtonGuest", "show");
+    }
+
+    // ---- the jobs ----
+
+    [Fact]
+    public void Job01_LaunchShowsHomeAndKeepsThePlayer()
+    {
+        using var game = new TestGame(3);
+        var home = game.Do("show");
+        Assert.Contains("TextCoin = 0", home);
+        Assert.Contains("ImgKnife [knife_0]", home);
+        Assert.Contains("TextStage = Stage 0", home);
+        Assert.Contains("TextScore = Score 0", home);
+        Assert.Contains("BtnVip [SpriteVipBecame]", home);
+        var name = TestGame.Player.NameFacebook;
+        Assert.Matches(@"^Player \d{4}$", name);
+
+        TestGame.Player.Coin = 42;
+        TestGame.Player.HighState = 7;
+        TestGame.Player.HighScore = 55;
+        LoadDataPlayer.SaveDataPlayer();
+        game.Restart();
+        home = game.Do("show");
+        Assert.Contains("TextCoin = 42", home);
+        Assert.Contains("TextStage = Stage 7", home);
+        Assert.Contains("TextScore = Score 55", home);
+        Assert.Equal(name, TestGame.Player.NameFacebook);
+    }
+
+    [Fact]
+    public void Job02_TapOnHomeChangesTheBackground()
+    {
+        using var game = new TestGame();
+        Assert.Contains("Background [bg_1]", game.Do("tap", "show"));
+        Assert.Contains("[sound] SetBg", Logged);
+        Assert.Contains("Background [bg_0]", game.Do("tap", "tap", "tap", "tap", "show"));
+        game.Do("tap", "tap");
+        game.Restart();
+        Assert.Contains("Background [bg_2]", game.Do("show"));
+    }
+
+    [Fact]
+    public void Job03_NormalPlayClearsStagesUpToTheBoss()
+    {
+        using var game = new TestGame(1);
+        var screen = game.Do("click HomeScence ButtonPlay", "wait 0.5", "show");
+        Assert.Contains("TextCurrentStage = STAGE 1", screen);
+        Assert.Contains("LeftHandleKnife: 8 shown (item_knife x8)", screen);
+        Assert.Equal(1, TestGame.Player.DataKnifeShop[1].Count);
+
+        Throw(game);
+        screen = game.Do("show");
+        Assert.Contains("TextCountKnife = 1", screen);
+        Assert.Contains("LeftHandleKnife: 8 shown (item_knife x7, ActiveItemKnife)", screen);
+
+        ClearStage(game);
+        Assert.Contains("TextCurrentStage = STAGE 2", game.Do("show"));
+        ClearStage(game);
+        ClearStage(game);
+        ClearStage(game);
+        game.Do("wait 2");
+        Assert.Contains("[sound] boss_fight1", Logged);
+        Assert.Contains("TextCurrentStage = Boss: Conigo", game.Do("show"));
+        ClearStage(game);
+        Assert.Contains(203, Game.ListEquipIdKnife);
+    }
+
+    [Fact]
+    public void Job04_StuckKnifeCollectsTheCoinsItPasses()
+    {
+        using var game = new TestGame(1);
+        game.Do("click HomeScence ButtonPlay");
+        Throw(game);
+        game.Do("wait 3");
+        Assert.Contains("[sound] Get_Coin", Logged);
+        var coins = TestGame.Player.Coin;
+        Assert.True(coins > 0);
+        Assert.Contains("TextCoin = " + coins, game.Do("show"));
+        Assert.Equal(coins.ToString(), Canvas.HomeScence.GetComponent<HomeScenceController>().TextCoin.text);
+        Assert.Equal(coins.ToString(), Canvas.ShopScence.GetComponent<ShopScenceController>().TextCoin.text);
+        game.Restart();
+        Assert.Equal(coins, TestGame.Player.Coin);
+    }
+
+    [Fact]
+    public void Job05_FailOffersAContinueThenTheResult()
+    {
+        using var game = new TestGame(1);
+        game.Do("click HomeScence ButtonPlay");
+        FailStage(game);
+        Assert.Contains("[sound] Hit_Knife", Logged);
+        var screen = game.Do("show");
+        Assert.Contains("[PanelContinue]", screen);
+        Assert.Contains("TxtCountDown = 10", screen);
+        Assert.Equal((1, 1), (TestGame.Player.HighState, TestGame.Player.HighScore));
+
+        // Continue plays a video and the stage goes on with a new knife.
+        game.Do("click PanelContinue ButtonContinue");
+        Assert.Contains("played to the end", Logged);
+        Assert.False(TestGame.Active("PanelContinue"));
+        Throw(game);
+        Assert.Contains("TextCountKnife = 2", game.Do("show"));
+
+        // The continue is spent: the next fail goes to the result panel.
+        ThrowIntoKnife(game);
+        game.Do("wait 1");
+        Assert.True(TestGame.Active("PanelDone"));
+        Assert.False(TestGame.Active("PanelContinue"));
+
+        // A new run: No thanks on its continue panel leads to the result panel too.
+        game.Do("click PanelDone ButtonRestart", "wait 0.5");
+        FailStage(game);
+        Assert.Equal("refused: ButtonNoThanks is not shown", game.Do("click PanelContinue ButtonNoThanksHandle"));
+        game.Do("wait 2", "click PanelContinue ButtonNoThanksHandle");
+        Assert.True(TestGame.Active("PanelDone"));
+        Assert.False(TestGame.Active("PanelContinue"));
+    }
+
+    [Fact]
+    public void Job06_ResultPanelAfterAFailedRun()
+    {
+        using var game = new TestGame(1);
+        TestAds.VideosReady = false; // no continue: straight to the result
+        TestGame.Player.DataKnifeShop[1].Count = 2; // this is the third game
+        Game.CountPlayShowRate = 9; // and the tenth
+        game.Do("click HomeScence ButtonPlay");
+        FailStage(game);
+        var screen = game.Do("show");
+        Assert.Contains("TxtCountKnife = 1", screen);
+        Assert.Contains("TextCountStage = Stage 1", screen);
+        Assert.Contains("BackText = HOME", screen);
+        Assert.True(TestGame.Active("PanelRate"));
+        Assert.Contains("ImgKnifeUnlock [knife_1]", screen);
+        Assert.True(TestGame.Player.DataKnifeShop[1].IsKnifeOpen);
+
+        game.Do("click PanelDone ButtonShare", "wait 0.1");
+        Assert.Contains("[share]", Logged);
+        Assert.Contains("https://play.google.com/store/apps/details?id=valmerix.net", Logged);
+
+        game.Do("click PanelDone ButtonBack");
+        Assert.True(TestGame.Active("HomeScence"));
+        Assert.False(TestGame.Active("GameScence"));
+    }
+
+    [Fact]
+    public void Job07_BossDefeatGivesXpAndAPerk()
+    {
+        using var game = new TestGame(1);
+        TestGame.Player.XpPowerUp = 95;
+        PlayToBoss(game);
+        game.Do("wait 2.5");
+        ClearStage(game);
+        var screen = game.Do("wait 1.5", "show");
+        Assert.Contains("[PanelDefeatBoss]", screen);
+        Assert.Contains("PanelUpgraded", screen);
+        Assert.Contains("TextDesPowerUpgraded = You have 5% chance", screen);
+        Assert.Contains("TextLevel = Lv2", screen);
+        Assert.Equal((2, 5f, 5), (TestGame.Player.LevelPowerUp, TestGame.Player.XpPowerUp, TestGame.Player.PercentSecondChance));
+
+        screen = game.Do("click PanelDefeatBoss ButtonOk", "wait 0.5", "show");
+        Assert.DoesNotContain("[PanelDefeatBoss]", screen);
+        Assert.Contains("TextCurrentStage = STAGE 6", screen);
+    }
+
+    [Fact]
+    public void Job08_EquipPanelPagesThroughUnlockedKnives()
+    {
+        using var game = new TestGame(1);
+        TestAds.VideosReady = false;
+        TestGame.Player.Coin = 1000; // clearing a stage with this many coins unlocks knives 7 and 8
+        game.Do("click HomeScence ButtonPlay");
+        ClearStage(game);
+        FailStage(game);
+        Assert.Contains("ImgKnifeUnlock [knife_7]", game.Do("show"));
+
+        Assert.Contains("ImgKnifeUnlock [knife_8]", game.Do("click PanelEquipKnife ButtonClose", "show"));
+        Assert.True(TestGame.Player.DataKnifeShop[7].IsKnifeOpen);
+        Assert.Equal(0, TestGame.Player.IdKnife);
+
+        game.Do("click PanelEquipKnife ButtonEquip");
+        Assert.False(TestGame.Active("PanelEquipKnife"));
+        Assert.Equal(8, TestGame.Player.IdKnife);
+        Assert.Equal("knife_8", Canvas.ShopScence.GetComponent<ShopScenceController>().ImageKnifeShow.sprite.name);
+        Assert.Contains("ImgKnife [knife_8]", game.Do("click PanelDone ButtonBack", "show"));
+    }
+
+    [Fact]
+    public void Job09_ChallengeCompletedAndSaved()
+    {
+        using var game = new TestGame(1);
+        TestGame.Player.ChapFruits = 2;
+        var screen = game.Do("click HomeScence ButtonChallenges", "show");
+        Assert.Contains("TxtChapFruits = Challenges 3", screen);
+        Assert.Contains("TxtChapCan = Challenges 1", screen);
+
+        screen = game.Do("click PanelSellectChap ButtonFruits", "wait 0.5", "show");
+        Assert.Contains("TextCurrentStage = Fruits Challenges 3", screen);
+        for (var level = 0; level < 3; level++) ClearStage(game);
+        screen = game.Do("show");
+        Assert.Contains("[PanelDoneChallengs]", screen);
+        Assert.Contains("TextCurrentStage = Fruits Challenges 4", game.Do("click PanelDoneChallengs ButtonNexChallenges", "show"));
+        game.Restart();
+        Assert.Equal(3, TestGame.Player.ChapFruits);
+        Assert.Contains("TxtChallengesStage = CHAllENGES 3 COMPLETE", screen); // the one just played (bugs.md)
+    }
+
+    [Fact]
+    public void Job10_VersusAsksForASignInOnce()
+    {
+        using var game = new TestGame();
+        var screen = game.Do("click HomeScence ButtonMulti", "show");
+        Assert.Contains("[PanelLogin]", screen);
+        Assert.DoesNotContain("[HomeScence]", screen);
+
+        screen = game.Do("click PanelLogin ButtonLogin", "show");
+        Assert.Contains("[PanelPvp]", screen);
+        Assert.True(TestGame.Player.IsLoginFacebook);
+        Assert.Equal(LocalAccount.UserName, TestGame.Player.NameFacebook);
+        Assert.Contains("TxtUserName1 = " + LocalAccount.UserName, screen);
+
+        game.Restart();
+        screen = game.Do("click HomeScence ButtonMulti", "show");
+        Assert.Contains("[PanelPvp]", screen);
+        Assert.DoesNotContain("[PanelLogin]", screen);
+    }
+
+    [Fact]
+    public void Job11_MatchmakingChargesOnlyForAFoundOpponent()
+    {
+        using var game = new TestGame(1);
+        using var server = new AvatarServer();
+        OpenVersus(game, 99);
+        Assert.True(TestGame.Active("ImgNotCoin"));
+        Assert.Equal("refused: ButtonFind is not shown", game.Do("click PanelPvp ButtonFindUser"));
+
+        game.Do("click PanelPvp ButtonBack");
+        OpenVersus(game, 150);
+        server.Up = false;
+        game.Do("click PanelPvp ButtonFindUser");
+        Assert.True(TestGame.Active("PanelNotConnect"));
+        Assert.Equal(150, TestGame.Player.Coin);
+        game.Do("click PanelNotConnect ButtonOkNotConnect");
+        Assert.False(TestGame.Active("PanelNotConnect"));
+        Assert.True(TestGame.Active("ButtonFind"));
+
+        server.Up = true;
+        game.Do("click PanelPvp ButtonFindUser");
+        Assert.Equal(50, TestGame.Player.Coin);
+        var screen = game.Do("wait 1.4", "show");
+        Assert.Contains("TxtUserName2 = " + Game.AiName, screen);
+        Assert.Contains("ImgUser2 [picture ", screen);
+        game.Do("wait 1");
+        Assert.True(TestGame.Active("GameScencePvp"));
+        Assert.False(TestGame.Active("PanelPvp"));
+        Assert.True(Game.ModeMulltil);
+    }
+
+    [Fact]
+    public void Job12_VersusTurnsAlternateUntilOneSideFails()
+    {
+        using var game = new TestGame(7);
+        using var server = new AvatarServer();
+        OpenVersus(game, 100);
+        game.Do("click PanelPvp ButtonFindUser", "wait 2.4");
+        var timer = Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
+        Assert.False(Game.AiComputer); // the player starts, with a budget of three knives
+        Assert.Contains("Pvp1: 3 shown", game.Do("wait 2", "show"));
+        Assert.InRange(timer.TimeTurn, 13.5f, 14.9f); // the 15 s turn runs
+
+        var turns = 0;
+        for (var i = 0; i < 100 && !TestGame.Active("PanelPvpWin") && !TestGame.Active("PanelPvpLose"); i++)
+        {
+            var computer = Game.AiComputer;
+            if (computer) game.Do("wait 0.25"); // the computer throws by itself
+            else Throw(game);
+            if (Game.AiComputer != computer) turns++;
+        }
+        Assert.True(turns >= 2);
+        Assert.True(TestGame.Active("PanelPvpWin")); // the computer hit a stuck knife
+        Assert.Equal(200, TestGame.Player.Coin);
+        game.Do("wait 3.5", "click PanelPvpWin BtnOk");
+        Assert.True(TestGame.Active("PanelPvp"));
+        Assert.False(TestGame.Active("GameScencePvp"));
+
+        // The next match: the player lets the turn's 15 s run out and loses.
+        game.Do("click PanelPvp ButtonFindUser", "wait 2.4");
+        WaitFor(game, () => !Game.AiComputer && KnifeReady);
+        game.Do("wait 15.1");
+        Assert.True(TestGame.Active("PanelPvpLose"));
+        Assert.Equal(100, TestGame.Player.Coin);
+        game.Do("wait 3.5", "click PanelPvpLose BtnOk");
+        Assert.True(TestGame.Active("PanelPvp"));
+        Assert.False(TestGame.Active("GameScencePvp"));
+    }
+}
