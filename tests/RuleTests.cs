@@ -1,0 +1,449 @@
+// The rules and error paths the jobs rest on (issue 11), each on a path the job tests do not take.
+// Stages are cleared and failed through the public calls a knife makes (UpdateCountKnife for each
+// throw, StageFinish when it sticks, StageFail when it hits a knife); the rest through buttons.
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+public class RuleTests
+{
+    private static CanvasController Canvas => CanvasController.Ins;
+    private static GameController Game => TestGame.Game;
+    private static PlayerData Player => TestGame.Player;
+    private static GameScenceController Hud => Canvas.GameScence.GetComponent<GameScenceController>();
+    private static string Logged => string.Join("\n", Engine.Log);
+
+    private static int Icons(Transform holder) => holder.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+
+    /// <summary>Every knife of the stage thrown and stuck; then the next stage (or panel) comes.</summary>
+    private static void ClearStage(TestGame game)
+    {
+        for (var i = Icons(Hud.LeftHandleKnife); i > 0; i--) Game.UpdateCountKnife();
+        Game.StageFinish();
+        Assert.False(Game.IsPlaying);
+        game.Do("wait 1.2");
+    }
+
+    /// <summary>A normal game jumped to a stage, as the next-stage step loads it.</summary>
+    private static void LoadStage(TestGame game, int zone, int level)
+    {
+        Game.CurrentStage = zone;
+        Game.CurrentLevel = level;
+        Game.LoadStage();
+        game.Do("wait 2.5");
+    }
+
+    /// <summary>A knife hits a stuck one: the fail is settled a second later.</summary>
+    private static void Fail(TestGame game)
+    {
+        Game.StageFail();
+        game.Do("wait 1.1");
+    }
+
+    [Fact]
+    public void StageTable_KnifeCountsAndBossTiers()
+    {
+        using var game = new TestGame(38); // draws an easy, a medium and a hard boss
+        game.Do("click HomeScence ButtonPlay", "wait 1");
+
+        // Stage 3 always has ten knives, no boss.
+        LoadStage(game, 0, 2);
+        Assert.Equal(("STAGE 3", "sumKnife: 10", 10), (Hud.TextCurrentStage.text, Hud.TextKnife.text, Icons(Hud.LeftHandleKnife)));
+        Assert.DoesNotContain("boss_fight1", Logged);
+
+        // Stage 10, an easy mechanic: 12 knives, 10 XP, MadBug or KumbaHumba.
+        LoadStage(game, 1, 4);
+        Assert.Equal("mechanic: S10E1", Hud.TextMechanic.text);
+        Assert.Equal(("sumKnife: 12", 12, 10), (Hud.TextKnife.text, Icons(Hud.LeftHandleKnife), Game.ExpBoss));
+        Assert.Contains(Hud.TextCurrentStage.text, new[] { "Boss: MadBug", "Boss: KumbaHumba" });
+        Assert.Contains("[sound] boss_fight1", Logged);
+
+        // Stage 15, M2: 9 knives with obstacles of type 8, 30 XP, VolloGol.
+        LoadStage(game, 2, 4);
+        Assert.Equal(("mechanic: S15M2", "________: h8", "sumKnife: 9"), (Hud.TextMechanic.text, Hud.TextTypeObs.text, Hud.TextKnife.text));
+        Assert.Equal((30, "Boss: VolloGol"), (Game.ExpBoss, Hud.TextCurrentStage.text));
+
+        // Stage 100 wraps to 0: a hard boss fight (50 XP, 15 knives for H1) on the zone's own monster.
+        LoadStage(game, 19, 4);
+        Assert.Equal(100, Game.CountStageFinish);
+        Assert.Equal(("mechanic: S10H1", "sumKnife: 15", 50), (Hud.TextMechanic.text, Hud.TextKnife.text, Game.ExpBoss));
+        Assert.StartsWith("_25Monster_FloodyEye", Game.MonsterPossition.name);
+    }
+
+    [Theory]
+    [InlineData(6, 7, 7)] // stage 19: no bonus
+    [InlineData(7, 8, 9)] // stage 22: +1
+    [InlineData(14, 10, 13)] // stage 43: +2 +1
+    [InlineData(20, 6, 10)] // stage 61: +3 +1
+    [InlineData(27, 8, 13)] // stage 82: +4 +1
+    [InlineData(34, 10, 16)] // stage 103: +5 +1
+    public void ChallengeBonus_RaisesTheStoredCountForTheNextRun(int chapter, int first, int next)
+    {
+        using var game = new TestGame(1);
+        TestAds.VideosReady = false;
+        Player.ChapFruits = chapter;
+        game.Do("click HomeScence ButtonChallenges", "click PanelSellectChap ButtonFruits", "wait 0.5");
+        Assert.Equal("Fruits Challenges " + (chapter + 1), Hud.TextCurrentStage.text);
+        Assert.Equal(first, Icons(Hud.LeftHandleKnife));
+
+        Fail(game);
+        game.Do("click PanelDone ButtonRestart", "click PanelSellectChap ButtonFruits", "wait 0.5");
+        Assert.Equal(next, Icons(Hud.LeftHandleKnife));
+    }
+
+    [Fact]
+    public void VersusTurnBudgets_ShrinkWithTheKnivesLeft()
+    {
+        using var game = new TestGame(1);
+        Canvas.GameScencePvp.gameObject.SetActive(true);
+        Game.MultiGame();
+        var pvp = Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
+        var hud = Canvas.GameScencePvp.GetComponent<GameScenceController>();
+        Assert.Equal(12, Icons(hud.LeftHandleKnife));
+
+        var budgets = new System.Collections.Generic.List<int>();
+        for (var left = 12; left > 0;)
+        {
+            budgets.Add(Game.CountKnifeTurn);
+            Assert.Equal(Game.CountKnifeTurn, Icons(Game.AiComputer ? pvp.Pvp2 : pvp.Pvp1));
+            for (var i = Game.CountKnifeTurn; i > 0; i--, left--) Game.UpdateCountKnife();
+            Game.AiComputer = !Game.AiComputer;
+            Game.SetCountKnifeTurnMulti();
+        }
+        Assert.Equal(new[] { 3, 3, 2, 2, 1, 1 }, budgets);
+    }
+
+    [Fact]
+    public void StageFinish_QueuesOnlyKnivesStillLocked()
+    {
+        using var game = new TestGame(1);
+        Player.Coin = 600; // enough for knife 7 (500), not 8 (1000)
+        for (var id = 200; id < 245; id++) Player.DataKnifeShop[id].IsKnifeOpen = true;
+        game.Do("click HomeScence ButtonPlay", "wait 1");
+        ClearStage(game);
+        Assert.Equal(new[] { 7 }, Game.ListEquipIdKnife);
+        var saved = JsonUtility.FromJson<PlayerData>(PlayerPrefs.GetString(Config.PlayerData)).DataKnifeShop;
+        Assert.Equal((true, false), (saved[7].IsKnifeOpen, saved[8].IsKnifeOpen));
+
+        // Knife 7 is not queued twice, nor a boss knife already owned.
+        LoadStage(game, 1, 4);
+        Assert.StartsWith("Boss: ", Hud.TextCurrentStage.text);
+        ClearStage(game);
+        Assert.Equal(new[] { 7 }, Game.ListEquipIdKnife);
+    }
+
+    [Fact]
+    public void ContinueOffers_SecondChanceThenVideoThenExtraThenResult()
+    {
+        using var game = new TestGame(1);
+        Player.PercentSecondChance = 100;
+        Player.PercentExtraContinued = 100;
+        var perk = Canvas.PanelDesPowerUp.GetComponent<PanelDesPowerUp>();
+        game.Do("click HomeScence ButtonPlay", "wait 1");
+
+        Fail(game);
+        Assert.Equal("SECOND CHANCE", perk.TextDes.text);
+        Assert.False(TestGame.Active("PanelContinue"));
+        game.Do("wait 3");
+        Assert.False(TestGame.Active("PanelDesPowerUp"));
+        Assert.True(Game.IsPlaying);
+
+        Fail(game);
+        Assert.False(TestGame.Active("PanelDesPowerUp"));
+        Assert.True(TestGame.Active("PanelContinue"));
+        game.Do("click PanelContinue ButtonContinue");
+        Assert.True(Game.IsPlaying);
+
+        Fail(game);
+        Assert.Equal("EXTRA CONTINUED", perk.TextDes.text);
+        Assert.False(TestGame.Active("PanelContinue"));
+        game.Do("wait 3", "click PanelContinue ButtonContinue");
+        Assert.True(Game.IsPlaying);
+
+        // Every offer spent: the result, with an interstitial on every third loss.
+        Player.PercentSecondChance = 0;
+        for (var loss = 1; loss <= 3; loss++)
+        {
+            Engine.Log.Clear();
+            Fail(game);
+            Assert.True(TestGame.Active("PanelDone"));
+            Assert.False(TestGame.Active("PanelContinue"));
+            Assert.Equal(loss == 3, Logged.Contains("[ads] AdMob interstitial"));
+            game.Do("click PanelDone ButtonRestart", "wait 0.5");
+            TestAds.VideosReady = false;
+        }
+        Assert.Equal(0, Game.CountPlay);
+    }
+
+    [Fact]
+    public void CheckEquipKnife_UnlocksOneKnifePerResult()
+    {
+        using var game = new TestGame(1);
+        TestAds.VideosReady = false;
+        Player.DataKnifeShop[1].Count = 2; // the third game unlocks knife 1 (3 games)
+        Player.DataKnifeShop[2].Count = 9; // and the tenth knife 2 (10 games)
+        game.Do("click HomeScence ButtonPlay", "wait 0.5");
+        Fail(game);
+        Assert.Equal((true, false), (Player.DataKnifeShop[1].IsKnifeOpen, Player.DataKnifeShop[2].IsKnifeOpen));
+        Assert.Contains("ImgKnifeUnlock [knife_1]", game.Do("show"));
+
+        game.Do("click PanelEquipKnife ButtonClose", "click PanelDone ButtonRestart", "wait 0.5");
+        Fail(game);
+        Assert.True(Player.DataKnifeShop[2].IsKnifeOpen);
+        Assert.Contains("ImgKnifeUnlock [knife_2]", game.Do("show"));
+    }
+
+    [Fact]
+    public void ExpPowerUp_UpgradeStepsCapAndDoubleXp()
+    {
+        using var game = new TestGame(1);
+        var panel = Canvas.PanelDefeatBoss.GetComponent<PanelDefeatBossController>();
+        game.Do("click HomeScence ButtonPlay", "wait 1");
+
+        // Level 6 is second chance's first upgrade: +2 %, the next one five levels on.
+        (Player.LevelPowerUp, Player.XpPowerUp, Player.PercentSecondChance) = (5, 95, 5);
+        LoadStage(game, 1, 4);
+        ClearStage(game);
+        Assert.Equal((6, 95f + Game.ExpBoss - 100), (Player.LevelPowerUp, Player.XpPowerUp));
+        Assert.Equal((7, 11), (Player.PercentSecondChance, Player.LevelUpgradeSecondChance));
+        game.Do("wait 1.5");
+        Assert.True(panel.PanelUpgraded.activeSelf);
+        Assert.StartsWith("+ 2% chance", panel.TextDesPowerUpgraded.text);
+        game.Do("click PanelDefeatBoss ButtonOk", "wait 2.5");
+
+        // At 100 % the upgrade is not announced: the panel moves on by itself.
+        (Player.LevelPowerUp, Player.XpPowerUp, Player.PercentSecondChance) = (10, 95, 98);
+        LoadStage(game, 2, 4);
+        ClearStage(game);
+        Assert.Equal((11, 100, 16), (Player.LevelPowerUp, Player.PercentSecondChance, Player.LevelUpgradeSecondChance));
+        game.Do("wait 2.5");
+        Assert.False(TestGame.Active("PanelDefeatBoss"));
+        Assert.Equal("STAGE 16", Hud.TextCurrentStage.text);
+
+        // Double XP: the boss XP is given twice.
+        (Player.XpPowerUp, Player.PercentDoubleXp) = (0, 100);
+        LoadStage(game, 3, 4);
+        ClearStage(game);
+        game.Do("wait 2");
+        Assert.True(panel.PanelDoubleXp.activeSelf);
+        Assert.Equal(2f * Game.ExpBoss, Player.XpPowerUp + 100 * (Player.LevelPowerUp - 11));
+    }
+
+    [Fact]
+    public void ShopVideoKnife_NeedsEveryVideoAndAReadyOne()
+    {
+        using var game = new TestGame(1);
+        var shop = Canvas.ShopScence.GetComponent<ShopScenceController>();
+        game.Do("click HomeScence ButtonShopKnife", "click 70 OnClick");
+        var label = shop.ButtonUnlock.GetComponentInChildren<Text>();
+        Assert.Equal(("WatchVideoAds", "3"), (shop.ButtonUnlock.GetComponent<Image>().sprite.name, label.text));
+
+        game.Do("click ShopScence ButtonUnlockHandle", "click ShopScence ButtonUnlockHandle");
+        Assert.Equal("1", label.text);
+        Assert.False(Player.DataKnifeShop[70].IsKnifeOpen);
+        game.Do("click ShopScence ButtonUnlockHandle");
+        Assert.Equal((true, 70), (Player.DataKnifeShop[70].IsKnifeOpen, Player.IdKnife));
+
+        // With no video ready the unlock button of a video knife cannot be pressed.
+        TestAds.VideosReady = false;
+        game.Do("click 71 OnClick");
+        Assert.Equal("refused: ButtonUnlock is not interactable", game.Do("click ShopScence ButtonUnlockHandle"));
+        Assert.Equal(0, Player.DataKnifeShop[71].Count);
+    }
+
+    [Fact]
+    public void Gift_CountdownEndsThenPerkAndVipAddTheirCoins()
+    {
+        using var game = new TestGame(1);
+        PlayerPrefs.SetString(Config.DateTimeGif, DateTime.Now.AddSeconds(-14397).ToString());
+        game.Restart();
+        var gift = Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
+        var text = Canvas.PanelClampCoin.GetComponent<ClampCoinController>().TextCoin;
+        Assert.Equal("Idle", gift.GetComponent<Animator>().CurrentState);
+        game.Do("wait 3.1");
+        Assert.Equal("Gift", gift.GetComponent<Animator>().CurrentState);
+        Assert.False(gift.TextTime.gameObject.activeSelf);
+
+        Player.PercentMoreCoinFreeGift = 100;
+        PlayerPrefs.SetInt(Config.IsVipMember, 1);
+        game.Do("click ButtonGift ButtonGift");
+        var first = int.Parse(text.text.Split('+')[1]);
+        game.Do("wait 3");
+        Assert.StartsWith("MORE COIN IN FREE GIFTS\n+", text.text);
+        var more = int.Parse(text.text.Split('+')[1]);
+        Assert.InRange(more, 100, 149);
+        game.Do("wait 3");
+        Assert.Equal("VIP MEMBER X2 COIN\n+" + 2 * first, text.text);
+        Assert.Equal(3 * first + more, Player.Coin);
+        game.Do("wait 3.1");
+        Assert.Equal("3:59:59", gift.TextTime.text);
+    }
+
+    [Fact]
+    public void PowerUpRoll_StopsAtAHundredPercent()
+    {
+        using var game = new TestGame(1);
+        (Player.LevelPowerUp, Player.Coin) = (5, 310);
+        (Player.PercentSecondChance, Player.PercentExtraContinued, Player.PercentMoreCoinFreeGift, Player.PercentDoubleXp) = (99, 99, 99, 99);
+        game.Do("click Bottom ButtonPowerUp", "click PanelPowerUp ButtonUpgrade", "wait 5");
+        var percents = new[] { Player.PercentSecondChance, Player.PercentExtraContinued, Player.PercentMoreCoinFreeGift, Player.PercentDoubleXp };
+        Assert.Equal(new[] { 99, 99, 99, 100 }, percents.OrderBy(p => p));
+        Assert.Equal(0, Player.Coin);
+        var panel = Canvas.PanelPowerUp.GetComponent<PanelPowerUp>();
+        Assert.Contains("100% ", string.Join("|", panel.TextPercentSecondChance.text, panel.TextPercentExtraContinued.text,
+            panel.TextPercentMoreCoinFreeGift.text, panel.TextPercentDoubleXp.text));
+    }
+
+    [Fact]
+    public void Store_UnpaidGrantsNothing_ApprovedRunsEachBranch()
+    {
+        using var game = new TestGame(1);
+        var shop = Canvas.ShopScence.GetComponent<ShopScenceController>();
+        game.Do("click HomeScence ButtonShopKnife");
+        var packs = new[] { (2, UnityIap.Pack2, 403), (3, UnityIap.Pack3, 406), (4, UnityIap.Pack4, 409), (5, UnityIap.Pack5, 412), (6, UnityIap.Pack6, 415), (7, UnityIap.Pack7, 418) };
+        foreach (var (pack, product, first) in packs)
+        {
+            game.Do("click ShopScence ButtonPack" + pack);
+            Assert.Contains("[store] purchase of '" + product + "' declined: unpaid", Logged);
+            Assert.False(Player.DataKnifeShop[first].IsKnifeOpen);
+            Assert.True(TestStore.Approve(product));
+            Assert.True(Player.DataKnifeShop[first].IsKnifeOpen);
+            Assert.False(shop.ListGroupKnifeShopPack[pack - 1].GetComponent<Image>().enabled);
+        }
+        Assert.All(Enumerable.Range(418, 10), id => Assert.True(Player.DataKnifeShop[id].IsKnifeOpen));
+
+        var settings = Canvas.SettingScence.GetComponent<SettingScenceController>();
+        game.Do("click ShopScence ButtonBack", "click HomeScence ButtonSetting", "click SettingScence ButtonRemoveAds");
+        Assert.Contains("[store] purchase of 'com.sk.no_ads' declined: unpaid", Logged);
+        Assert.True(TestStore.Approve(UnityIap.RemoveAdsKey));
+        Assert.Equal((1, false, true), (PlayerPrefs.GetInt(Config.No_Ads, 0), settings.BtnRemoveAds.interactable, settings.BtnRemoveAdsContinue.interactable));
+    }
+
+    /// <summary>Holds the opponents' avatar address and drops every connection unanswered.</summary>
+    private sealed class DeadServer : IDisposable
+    {
+        private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 8000);
+
+        public DeadServer()
+        {
+            for (var i = 0; ; i++)
+            {
+                try
+                {
+                    _listener.Start();
+                    break;
+                }
+                catch (SocketException) when (i < 50)
+                {
+                    Thread.Sleep(200); // another test holds the port for a moment
+                }
+            }
+            Task.Run(() =>
+            {
+                try
+                {
+                    while (true) _listener.AcceptSocket().Close();
+                }
+                catch (SocketException)
+                {
+                    // closed at the end of the test
+                }
+            });
+        }
+
+        public void Dispose() => _listener.Stop();
+    }
+
+    [Fact]
+    public void Matchmaking_NetworkErrorChargesNothing()
+    {
+        using var game = new TestGame(1);
+        using var server = new DeadServer();
+        Player.Coin = 100;
+        LoadDataPlayer.SaveDataPlayer();
+        game.Do("click HomeScence ButtonMulti", "click PanelLogin ButtonGuest", "click PanelPvp ButtonFindUser", "wait 3");
+        Assert.True(TestGame.Active("PanelNotConnect"));
+        Assert.False(TestGame.Active("GameScencePvp"));
+        Assert.Equal(100, Player.Coin);
+        game.Restart();
+        Assert.Equal(100, Player.Coin);
+    }
+
+    [Fact]
+    public void VersusTimerAndPause_LeavingLongerThanTheTurnLoses()
+    {
+        using var game = new TestGame(1);
+        Canvas.GameScencePvp.gameObject.SetActive(true);
+        Game.MultiGame();
+        Assert.False(Game.AiComputer);
+        var timer = Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
+        game.Do("wait 1.4", "pause 0.2");
+        Assert.False(TestGame.Active("PanelPvpLose"));
+
+        game.Do("wait 7");
+        Assert.Equal(Color.yellow, timer.TimeLine.color);
+        game.Do("wait 4");
+        Assert.Equal(Color.red, timer.TimeLine.color);
+        Assert.True(timer.ForCus.activeSelf);
+
+        game.Do("wait 3", "pause 1");
+        Assert.True(timer.TimeTurn > 0);
+        Assert.True(TestGame.Active("PanelPvpLose"));
+        Assert.False(Game.SpawnKnifePoss.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Settings_PersistAcrossARestart()
+    {
+        using var game = new TestGame(1);
+        game.Do("click HomeScence ButtonSetting", "click SettingScence ButtonSound", "click SettingScence ButtonVibration",
+            "click SettingScence ButtonLeftHand");
+        game.Restart();
+        TestAds.VideosReady = false;
+        var settings = Canvas.SettingScence.GetComponent<SettingScenceController>();
+        game.Do("click HomeScence ButtonSetting");
+        Assert.Equal(("Off", "Off", "On", "Off"), (settings.AniButtonSound.CurrentState, settings.AniButtonVibration.CurrentState,
+            settings.AniButtonMusic.CurrentState, settings.AniBtnLeftHand.CurrentState));
+
+        Engine.Log.Clear();
+        game.Do("click SettingScence ButtonBack", "click HomeScence ButtonPlay", "wait 1", "tap", "wait 0.5");
+        Assert.Equal(1, Game.CountKnifeHit);
+        Assert.DoesNotContain("[sound]", Logged);
+        Assert.DoesNotContain("[vibrate]", Logged);
+        Assert.Equal((0, 8), (Icons(Hud.LeftHandleKnife), Icons(Hud.RightHandleKnife)));
+
+        // Switched back on, vibration vibrates and sound plays again.
+        Fail(game);
+        game.Do("click PanelDone ButtonBack", "click HomeScence ButtonSetting");
+        Assert.Contains("[vibrate]", game.Do("click SettingScence ButtonVibration"));
+        Assert.Contains("[sound] Button_click1", game.Do("click SettingScence ButtonSound"));
+    }
+
+    [Fact]
+    public void PlayerData_RoundTripsThroughJsonAndPlayerPrefs()
+    {
+        using var game = new TestGame(1);
+        Player.NameFacebook = "Ké \"Ann\" \\ 岸信介\n";
+        Player.XpPowerUp = 37.5f;
+        Player.ChapCake = 3;
+        Player.DataKnifeShop[123].IsKnifeOpen = true;
+        Player.DataKnifeShop[123].Count = 7;
+        Player.LevelUpgradeDoubleXp = 14;
+        LoadDataPlayer.SaveDataPlayer();
+        var saved = JsonUtility.ToJson(Player);
+        game.Restart();
+        Assert.Equal(saved, JsonUtility.ToJson(Player));
+        Assert.Equal("Ké \"Ann\" \\ 岸信介\n", Player.NameFacebook);
+        Assert.Equal(37.5f, Player.XpPowerUp);
+        Assert.Equal((true, 7), (Player.DataKnifeShop[123].IsKnifeOpen, Player.DataKnifeShop[123].Count));
+        Assert.Equal(431, Player.DataKnifeShop.Count);
+    }
+}
