@@ -13,9 +13,6 @@ using Xunit;
 
 public class JobTests1
 {
-    private static CanvasController Canvas => CanvasController.Ins;
-    private static GameController Game => TestGame.Game;
-    private static string Logged => string.Join("\n", Engine.Log);
 
     // ---- throwing as a player who watches the target ----
 
@@ -23,15 +20,15 @@ public class JobTests1
     /// tapped now reaches the target (the target turns 18 degrees clockwise meanwhile).</summary>
     private static float Arrival(GameObject o)
     {
-        var c = Game.MonsterPossition.position;
+        var c = TestGame.Game.MonsterPossition.position;
         var p = o.transform.position;
         return Mathf.DeltaAngle(0, Mathf.Atan2(p.x - c.x, c.y - p.y) * Mathf.Rad2Deg - 18);
     }
 
     /// <summary>The stuck and obstacle knives on the target.</summary>
-    private static float[] Blades() => Game.KnifeList
+    private static float[] Blades() => TestGame.Game.KnifeList
         .Where(o => o.activeInHierarchy && !o.CompareTag(Config.Coin) &&
-                    Vector3.Distance(o.transform.position, Game.MonsterPossition.position) < 3)
+                    Vector3.Distance(o.transform.position, TestGame.Game.MonsterPossition.position) < 3)
         .Select(Arrival).OrderBy(a => a).ToArray();
 
     private static bool KnifeReady => Engine.AllObjects.Any(o => o.activeInHierarchy && o.CompareTag(Config.KnifeIdle));
@@ -71,8 +68,8 @@ public class JobTests1
     /// <summary>Throws until the stage clears, then waits for the next one to load.</summary>
     private static void ClearStage(TestGame game)
     {
-        for (var i = 0; i < 30 && Game.IsPlaying; i++) Throw(game);
-        Assert.False(Game.IsPlaying);
+        for (var i = 0; i < 30 && TestGame.Game.IsPlaying; i++) Throw(game);
+        Assert.False(TestGame.Game.IsPlaying);
         game.Do("wait 1.2");
     }
 
@@ -81,7 +78,7 @@ public class JobTests1
     {
         game.Do("click HomeScence ButtonPlay");
         for (var i = 0; i < 4; i++) ClearStage(game);
-        Assert.Equal(5, Game.CountStageFinish);
+        Assert.Equal(5, TestGame.Game.CountStageFinish);
     }
 
     /// <summary>From a stage in play: one knife sticks, the next hits it, the fail is settled.</summary>
@@ -179,7 +176,7 @@ public class JobTests1
     {
         using var game = new TestGame();
         Assert.Contains("Background [bg_1]", game.Do("tap", "show"));
-        Assert.Contains("[sound] SetBg", Logged);
+        Assert.Contains("[sound] SetBg", TestGame.Logged);
         Assert.Contains("Background [bg_0]", game.Do("tap", "tap", "tap", "tap", "show"));
         game.Do("tap", "tap");
         game.Restart();
@@ -206,10 +203,10 @@ public class JobTests1
         ClearStage(game);
         ClearStage(game);
         game.Do("wait 2");
-        Assert.Contains("[sound] boss_fight1", Logged);
+        Assert.Contains("[sound] boss_fight1", TestGame.Logged);
         Assert.Contains("TextCurrentStage = Boss: Conigo", game.Do("show"));
         ClearStage(game);
-        Assert.Contains(203, Game.ListEquipIdKnife);
+        Assert.Contains(203, TestGame.Game.ListEquipIdKnife);
     }
 
     [Fact]
@@ -219,12 +216,12 @@ public class JobTests1
         game.Do("click HomeScence ButtonPlay");
         Throw(game);
         game.Do("wait 3");
-        Assert.Contains("[sound] Get_Coin", Logged);
+        Assert.Contains("[sound] Get_Coin", TestGame.Logged);
         var coins = TestGame.Player.Coin;
         Assert.True(coins > 0);
         Assert.Contains("TextCoin = " + coins, game.Do("show"));
-        Assert.Equal(coins.ToString(), Canvas.HomeScence.GetComponent<HomeScenceController>().TextCoin.text);
-        Assert.Equal(coins.ToString(), Canvas.ShopScence.GetComponent<ShopScenceController>().TextCoin.text);
+        Assert.Equal(coins.ToString(), TestGame.Canvas.HomeScence.GetComponent<HomeScenceController>().TextCoin.text);
+        Assert.Equal(coins.ToString(), TestGame.Canvas.ShopScence.GetComponent<ShopScenceController>().TextCoin.text);
         game.Restart();
         Assert.Equal(coins, TestGame.Player.Coin);
     }
@@ -235,7 +232,7 @@ public class JobTests1
         using var game = new TestGame(1);
         game.Do("click HomeScence ButtonPlay");
         FailStage(game);
-        Assert.Contains("[sound] Hit_Knife", Logged);
+        Assert.Contains("[sound] Hit_Knife", TestGame.Logged);
         var screen = game.Do("show");
         Assert.Contains("[PanelContinue]", screen);
         Assert.Contains("TxtCountDown = 10", screen);
@@ -243,7 +240,7 @@ public class JobTests1
 
         // Continue plays a video and the stage goes on with a new knife.
         game.Do("click PanelContinue ButtonContinue");
-        Assert.Contains("played to the end", Logged);
+        Assert.Contains("played to the end", TestGame.Logged);
         Assert.False(TestGame.Active("PanelContinue"));
         Throw(game);
         Assert.Contains("TextCountKnife = 2", game.Do("show"));
@@ -269,7 +266,7 @@ public class JobTests1
         using var game = new TestGame(1);
         TestAds.VideosReady = false; // no continue: straight to the result
         TestGame.Player.DataKnifeShop[1].Count = 2; // this is the third game
-        Game.CountPlayShowRate = 9; // and the tenth
+        TestGame.Game.CountPlayShowRate = 9; // and the tenth
         game.Do("click HomeScence ButtonPlay");
         FailStage(game);
         var screen = game.Do("show");
@@ -281,8 +278,8 @@ public class JobTests1
         Assert.True(TestGame.Player.DataKnifeShop[1].IsKnifeOpen);
 
         game.Do("click PanelDone ButtonShare", "wait 0.1");
-        Assert.Contains("[share]", Logged);
-        Assert.Contains("https://play.google.com/store/apps/details?id=valmerix.net", Logged);
+        Assert.Contains("[share]", TestGame.Logged);
+        Assert.Contains("https://play.google.com/store/apps/details?id=valmerix.net", TestGame.Logged);
 
         game.Do("click PanelDone ButtonBack");
         Assert.True(TestGame.Active("HomeScence"));
@@ -327,7 +324,7 @@ public class JobTests1
         game.Do("click PanelEquipKnife ButtonEquip");
         Assert.False(TestGame.Active("PanelEquipKnife"));
         Assert.Equal(8, TestGame.Player.IdKnife);
-        Assert.Equal("knife_8", Canvas.ShopScence.GetComponent<ShopScenceController>().ImageKnifeShow.sprite.name);
+        Assert.Equal("knife_8", TestGame.Canvas.ShopScence.GetComponent<ShopScenceController>().ImageKnifeShow.sprite.name);
         Assert.Contains("ImgKnife [knife_8]", game.Do("click PanelDone ButtonBack", "show"));
     }
 
@@ -394,12 +391,12 @@ public class JobTests1
         game.Do("click PanelPvp ButtonFindUser");
         Assert.Equal(50, TestGame.Player.Coin);
         var screen = game.Do("wait 1.4", "show");
-        Assert.Contains("TxtUserName2 = " + Game.AiName, screen);
+        Assert.Contains("TxtUserName2 = " + TestGame.Game.AiName, screen);
         Assert.Contains("ImgUser2 [picture ", screen);
         game.Do("wait 1");
         Assert.True(TestGame.Active("GameScencePvp"));
         Assert.False(TestGame.Active("PanelPvp"));
-        Assert.True(Game.ModeMulltil);
+        Assert.True(TestGame.Game.ModeMulltil);
     }
 
     [Fact]
@@ -409,18 +406,18 @@ public class JobTests1
         using var server = new AvatarServer();
         OpenVersus(game, 100);
         game.Do("click PanelPvp ButtonFindUser", "wait 2.4");
-        var timer = Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
-        Assert.False(Game.AiComputer); // the player starts, with a budget of three knives
+        var timer = TestGame.Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
+        Assert.False(TestGame.Game.AiComputer); // the player starts, with a budget of three knives
         Assert.Contains("Pvp1: 3 shown", game.Do("wait 2", "show"));
         Assert.InRange(timer.TimeTurn, 13.5f, 14.9f); // the 15 s turn runs
 
         var turns = 0;
         for (var i = 0; i < 100 && !TestGame.Active("PanelPvpWin") && !TestGame.Active("PanelPvpLose"); i++)
         {
-            var computer = Game.AiComputer;
+            var computer = TestGame.Game.AiComputer;
             if (computer) game.Do("wait 0.25"); // the computer throws by itself
             else Throw(game);
-            if (Game.AiComputer != computer) turns++;
+            if (TestGame.Game.AiComputer != computer) turns++;
         }
         Assert.True(turns >= 2);
         Assert.True(TestGame.Active("PanelPvpWin")); // the computer hit a stuck knife
@@ -431,7 +428,7 @@ public class JobTests1
 
         // The next match: the player lets the turn's 15 s run out and loses.
         game.Do("click PanelPvp ButtonFindUser", "wait 2.4");
-        WaitFor(game, () => !Game.AiComputer && KnifeReady);
+        WaitFor(game, () => !TestGame.Game.AiComputer && KnifeReady);
         game.Do("wait 15.1");
         Assert.True(TestGame.Active("PanelPvpLose"));
         Assert.Equal(100, TestGame.Player.Coin);

@@ -13,10 +13,8 @@ using Xunit;
 
 public class JobTests2
 {
-    private static CanvasController Canvas => CanvasController.Ins;
-    private static ShopScenceController Shop => Canvas.ShopScence.GetComponent<ShopScenceController>();
-    private static GameScenceController Hud => Canvas.GameScence.GetComponent<GameScenceController>();
-    private static string Logged => string.Join("\n", Engine.Log);
+    private static ShopScenceController Shop => TestGame.Canvas.ShopScence.GetComponent<ShopScenceController>();
+    private static GameScenceController Hud => TestGame.Canvas.GameScence.GetComponent<GameScenceController>();
 
     /// <summary>From home: a normal game whose second knife, thrown one turn of the target after
     /// the first, hits it; returns once the continue panel shows.</summary>
@@ -56,7 +54,7 @@ public class JobTests2
         Assert.Equal(750, TestGame.Player.Coin);
         Assert.Equal("750", Shop.TextCoin.text);
         Assert.Equal(100, TestGame.Player.IdKnife);
-        Assert.Equal("knife_100", Canvas.HomeScence.GetComponent<HomeScenceController>().ImgKnife.sprite.name);
+        Assert.Equal("knife_100", TestGame.Canvas.HomeScence.GetComponent<HomeScenceController>().ImgKnife.sprite.name);
         Assert.Contains("GroupKnifeShopCoin: 100=use", game.Do("show"));
 
         // A video knife unlocks by watching; an owned knife equips on a tap.
@@ -103,10 +101,10 @@ public class JobTests2
         using var game = new TestGame();
         game.Do("click HomeScence ButtonShopKnife", "click ShopScence ButtonPack1", "click ShopScence ButtonBack",
             "click HomeScence ButtonSetting", "click SettingScence ButtonRemoveAds", "click SettingScence ButtonRestore");
-        Assert.Contains("[store] purchase of 'com.sk.pack1' declined: unpaid", Logged);
-        Assert.Contains("[store] purchase of 'com.sk.no_ads' declined: unpaid", Logged);
-        Assert.Contains("RestorePurchases isn't supported on this platform.", Logged);
-        var settings = Canvas.SettingScence.GetComponent<SettingScenceController>();
+        Assert.Contains("[store] purchase of 'com.sk.pack1' declined: unpaid", TestGame.Logged);
+        Assert.Contains("[store] purchase of 'com.sk.no_ads' declined: unpaid", TestGame.Logged);
+        Assert.Contains("RestorePurchases isn't supported on this platform.", TestGame.Logged);
+        var settings = TestGame.Canvas.SettingScence.GetComponent<SettingScenceController>();
         Assert.False(TestGame.Player.DataKnifeShop[400].IsKnifeOpen);
         Assert.True(settings.BtnRemoveAds.interactable);
         Assert.Equal(0, PlayerPrefs.GetInt(Config.No_Ads, 0));
@@ -118,13 +116,13 @@ public class JobTests2
         Assert.True(TestStore.Approve(UnityIap.RemoveAdsAndContinueKey));
         Assert.False(settings.BtnRemoveAds.interactable);
         Assert.False(settings.BtnRemoveAdsContinue.interactable);
-        Assert.Contains("[ads] AdMob banner 'banner' hidden", Logged);
+        Assert.Contains("[ads] AdMob banner 'banner' hidden", TestGame.Logged);
 
         Assert.True(TestStore.Approve(UnityIap.kProductIDSubscription));
         Assert.Equal(1, PlayerPrefs.GetInt(Config.IsVipMember, 0));
-        var vipButton = Canvas.HomeScence.GetComponent<HomeScenceController>().BtnVip.GetComponent<Image>();
+        var vipButton = TestGame.Canvas.HomeScence.GetComponent<HomeScenceController>().BtnVip.GetComponent<Image>();
         Assert.Equal("SpriteVipActive", vipButton.sprite.name);
-        Assert.Equal("Sprite3daysTrail", Canvas.PanelVipMember.GetComponent<PanelVipMember>().ImageButtonStart.sprite.name);
+        Assert.Equal("Sprite3daysTrail", TestGame.Canvas.PanelVipMember.GetComponent<PanelVipMember>().ImageButtonStart.sprite.name);
         Assert.True(TestGame.Player.DataKnifeShop[428].IsKnifeOpen);
     }
 
@@ -133,7 +131,7 @@ public class JobTests2
     {
         using var game = new TestGame();
         game.Do("click HomeScence ButtonSetting");
-        var settings = Canvas.SettingScence.GetComponent<SettingScenceController>();
+        var settings = TestGame.Canvas.SettingScence.GetComponent<SettingScenceController>();
         Assert.Equal("On", settings.AniButtonSound.CurrentState);
         game.Do("click SettingScence ButtonSound", "click SettingScence ButtonMusic", "click SettingScence ButtonVibration",
             "click SettingScence ButtonLeftHand");
@@ -164,7 +162,7 @@ public class JobTests2
     public void Job17_FreeGift()
     {
         using var game = new TestGame();
-        var gift = Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
+        var gift = TestGame.Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
         game.Do("click ButtonGift ButtonGift", "wait 2");
         Assert.Equal("3:59:57", gift.TextTime.text);
         Assert.Equal(0, TestGame.Player.Coin);
@@ -172,21 +170,21 @@ public class JobTests2
         // Saved five hours ago, as the game writes it: due on the next launch.
         PlayerPrefs.SetString(Config.DateTimeGif, DateTime.Now.AddHours(-5).ToString());
         game.Restart();
-        gift = Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
+        gift = TestGame.Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
         Assert.Equal("Gift", gift.GetComponent<Animator>().CurrentState);
         Assert.False(gift.TextTime.gameObject.activeSelf);
 
         game.Do("click ButtonGift ButtonGift");
         var coins = TestGame.Player.Coin;
         Assert.InRange(coins, 100, 149);
-        Assert.Equal("FREE GIFTS\n+" + coins, Canvas.PanelClampCoin.GetComponent<ClampCoinController>().TextCoin.text);
+        Assert.Equal("FREE GIFTS\n+" + coins, TestGame.Canvas.PanelClampCoin.GetComponent<ClampCoinController>().TextCoin.text);
         game.Do("wait 3.1");
         Assert.False(TestGame.Active("PanelClampCoin"));
         Assert.Equal("3:59:59", gift.TextTime.text);
         Assert.True(gift.TextTime.gameObject.activeInHierarchy);
         game.Restart();
         Assert.Equal(coins, TestGame.Player.Coin);
-        Assert.Equal("Idle", Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>().GetComponent<Animator>().CurrentState);
+        Assert.Equal("Idle", TestGame.Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>().GetComponent<Animator>().CurrentState);
     }
 
     [Fact]
@@ -194,7 +192,7 @@ public class JobTests2
     {
         using var game = new TestGame();
         game.Do("click Bottom ButtonPowerUp");
-        var panel = Canvas.PanelPowerUp.GetComponent<PanelPowerUp>();
+        var panel = TestGame.Canvas.PanelPowerUp.GetComponent<PanelPowerUp>();
         Assert.Equal("Lv1", panel.TextLevelPowerUp.text);
         Assert.Equal("0% Second chance", panel.TextPercentSecondChance.text);
         Assert.Equal("5%", panel.TextPercentExtraContinuedNext.text);
@@ -264,11 +262,11 @@ public class JobTests2
         game.Do("click HomeScence ButtonVip");
         Assert.True(TestGame.Active("PanelVipMember"));
         game.Do("click PanelVipMember ButtonStartForFree");
-        Assert.Contains("[store] purchase of 'subscription' declined: unpaid", Logged);
+        Assert.Contains("[store] purchase of 'subscription' declined: unpaid", TestGame.Logged);
         Assert.Equal(0, PlayerPrefs.GetInt(Config.IsVipMember, 0));
 
         TestStore.Approve(UnityIap.kProductIDSubscription);
-        var start = Canvas.PanelVipMember.GetComponent<PanelVipMember>().ImageButtonStart;
+        var start = TestGame.Canvas.PanelVipMember.GetComponent<PanelVipMember>().ImageButtonStart;
         Assert.Equal("Sprite3daysTrail", start.sprite.name);
         Assert.Equal("refused: ImageButtonStart takes no taps", game.Do("click PanelVipMember ButtonStartForFree"));
         game.Do("click PanelVipMember ButtonBack");
@@ -281,10 +279,10 @@ public class JobTests2
     {
         using var game = new TestGame();
         game.Do("click PanelCheat SetActive true", "click PanelCheat ButtonFreeContinue", "click PanelCheat ButtonFreeCoin");
-        Assert.True(Canvas.IsTest);
-        Assert.Equal("FreeContinue True", Canvas.PanelCheat.GetComponent<PanelCheatController>().TxtFreeContinue.text);
+        Assert.True(TestGame.Canvas.IsTest);
+        Assert.Equal("FreeContinue True", TestGame.Canvas.PanelCheat.GetComponent<PanelCheatController>().TxtFreeContinue.text);
         Assert.Equal(1000, TestGame.Player.Coin);
-        Assert.Equal("1000", Canvas.HomeScence.GetComponent<HomeScenceController>().TextCoin.text);
+        Assert.Equal("1000", TestGame.Canvas.HomeScence.GetComponent<HomeScenceController>().TextCoin.text);
 
         // Free continue: the continue panel comes and resumes play without any video.
         TestAds.VideosReady = false;
@@ -292,7 +290,7 @@ public class JobTests2
         Assert.True(TestGame.Active("PanelContinue"));
         Engine.Log.Clear();
         game.Do("wait 0.5", "click PanelContinue ButtonContinue", "wait 0.5");
-        Assert.DoesNotContain("[ads]", Logged);
+        Assert.DoesNotContain("[ads]", TestGame.Logged);
         Assert.False(TestGame.Active("PanelContinue"));
         Assert.True(TestGame.Game.IsPlaying);
 

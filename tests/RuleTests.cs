@@ -15,36 +15,33 @@ using Xunit;
 
 public class RuleTests
 {
-    private static CanvasController Canvas => CanvasController.Ins;
-    private static GameController Game => TestGame.Game;
     private static PlayerData Player => TestGame.Player;
-    private static GameScenceController Hud => Canvas.GameScence.GetComponent<GameScenceController>();
-    private static string Logged => string.Join("\n", Engine.Log);
+    private static GameScenceController Hud => TestGame.Canvas.GameScence.GetComponent<GameScenceController>();
 
     private static int Icons(Transform holder) => holder.Cast<Transform>().Count(t => t.gameObject.activeSelf);
 
     /// <summary>Every knife of the stage thrown and stuck; then the next stage (or panel) comes.</summary>
     private static void ClearStage(TestGame game)
     {
-        for (var i = Icons(Hud.LeftHandleKnife); i > 0; i--) Game.UpdateCountKnife();
-        Game.StageFinish();
-        Assert.False(Game.IsPlaying);
+        for (var i = Icons(Hud.LeftHandleKnife); i > 0; i--) TestGame.Game.UpdateCountKnife();
+        TestGame.Game.StageFinish();
+        Assert.False(TestGame.Game.IsPlaying);
         game.Do("wait 1.2");
     }
 
     /// <summary>A normal game jumped to a stage, as the next-stage step loads it.</summary>
     private static void LoadStage(TestGame game, int zone, int level)
     {
-        Game.CurrentStage = zone;
-        Game.CurrentLevel = level;
-        Game.LoadStage();
+        TestGame.Game.CurrentStage = zone;
+        TestGame.Game.CurrentLevel = level;
+        TestGame.Game.LoadStage();
         game.Do("wait 2.5");
     }
 
     /// <summary>A knife hits a stuck one: the fail is settled a second later.</summary>
     private static void Fail(TestGame game)
     {
-        Game.StageFail();
+        TestGame.Game.StageFail();
         game.Do("wait 1.1");
     }
 
@@ -57,25 +54,25 @@ public class RuleTests
         // Stage 3 always has ten knives, no boss.
         LoadStage(game, 0, 2);
         Assert.Equal(("STAGE 3", "sumKnife: 10", 10), (Hud.TextCurrentStage.text, Hud.TextKnife.text, Icons(Hud.LeftHandleKnife)));
-        Assert.DoesNotContain("boss_fight1", Logged);
+        Assert.DoesNotContain("boss_fight1", TestGame.Logged);
 
         // Stage 10, an easy mechanic: 12 knives, 10 XP, MadBug or KumbaHumba.
         LoadStage(game, 1, 4);
         Assert.Equal("mechanic: S10E1", Hud.TextMechanic.text);
-        Assert.Equal(("sumKnife: 12", 12, 10), (Hud.TextKnife.text, Icons(Hud.LeftHandleKnife), Game.ExpBoss));
+        Assert.Equal(("sumKnife: 12", 12, 10), (Hud.TextKnife.text, Icons(Hud.LeftHandleKnife), TestGame.Game.ExpBoss));
         Assert.Contains(Hud.TextCurrentStage.text, new[] { "Boss: MadBug", "Boss: KumbaHumba" });
-        Assert.Contains("[sound] boss_fight1", Logged);
+        Assert.Contains("[sound] boss_fight1", TestGame.Logged);
 
         // Stage 15, M2: 9 knives with obstacles of type 8, 30 XP, VolloGol.
         LoadStage(game, 2, 4);
         Assert.Equal(("mechanic: S15M2", "________: h8", "sumKnife: 9"), (Hud.TextMechanic.text, Hud.TextTypeObs.text, Hud.TextKnife.text));
-        Assert.Equal((30, "Boss: VolloGol"), (Game.ExpBoss, Hud.TextCurrentStage.text));
+        Assert.Equal((30, "Boss: VolloGol"), (TestGame.Game.ExpBoss, Hud.TextCurrentStage.text));
 
         // Stage 100 wraps to 0: a hard boss fight (50 XP, 15 knives for H1) on the zone's own monster.
         LoadStage(game, 19, 4);
-        Assert.Equal(100, Game.CountStageFinish);
-        Assert.Equal(("mechanic: S10H1", "sumKnife: 15", 50), (Hud.TextMechanic.text, Hud.TextKnife.text, Game.ExpBoss));
-        Assert.StartsWith("_25Monster_FloodyEye", Game.MonsterPossition.name);
+        Assert.Equal(100, TestGame.Game.CountStageFinish);
+        Assert.Equal(("mechanic: S10H1", "sumKnife: 15", 50), (Hud.TextMechanic.text, Hud.TextKnife.text, TestGame.Game.ExpBoss));
+        Assert.StartsWith("_25Monster_FloodyEye", TestGame.Game.MonsterPossition.name);
     }
 
     [Theory]
@@ -103,20 +100,20 @@ public class RuleTests
     public void VersusTurnBudgets_ShrinkWithTheKnivesLeft()
     {
         using var game = new TestGame(1);
-        Canvas.GameScencePvp.gameObject.SetActive(true);
-        Game.MultiGame();
-        var pvp = Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
-        var hud = Canvas.GameScencePvp.GetComponent<GameScenceController>();
+        TestGame.Canvas.GameScencePvp.gameObject.SetActive(true);
+        TestGame.Game.MultiGame();
+        var pvp = TestGame.Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
+        var hud = TestGame.Canvas.GameScencePvp.GetComponent<GameScenceController>();
         Assert.Equal(12, Icons(hud.LeftHandleKnife));
 
         var budgets = new System.Collections.Generic.List<int>();
         for (var left = 12; left > 0;)
         {
-            budgets.Add(Game.CountKnifeTurn);
-            Assert.Equal(Game.CountKnifeTurn, Icons(Game.AiComputer ? pvp.Pvp2 : pvp.Pvp1));
-            for (var i = Game.CountKnifeTurn; i > 0; i--, left--) Game.UpdateCountKnife();
-            Game.AiComputer = !Game.AiComputer;
-            Game.SetCountKnifeTurnMulti();
+            budgets.Add(TestGame.Game.CountKnifeTurn);
+            Assert.Equal(TestGame.Game.CountKnifeTurn, Icons(TestGame.Game.AiComputer ? pvp.Pvp2 : pvp.Pvp1));
+            for (var i = TestGame.Game.CountKnifeTurn; i > 0; i--, left--) TestGame.Game.UpdateCountKnife();
+            TestGame.Game.AiComputer = !TestGame.Game.AiComputer;
+            TestGame.Game.SetCountKnifeTurnMulti();
         }
         Assert.Equal(new[] { 3, 3, 2, 2, 1, 1 }, budgets);
     }
@@ -129,7 +126,7 @@ public class RuleTests
         for (var id = 200; id < 245; id++) Player.DataKnifeShop[id].IsKnifeOpen = true;
         game.Do("click HomeScence ButtonPlay", "wait 1");
         ClearStage(game);
-        Assert.Equal(new[] { 7 }, Game.ListEquipIdKnife);
+        Assert.Equal(new[] { 7 }, TestGame.Game.ListEquipIdKnife);
         var saved = JsonUtility.FromJson<PlayerData>(PlayerPrefs.GetString(Config.PlayerData)).DataKnifeShop;
         Assert.Equal((true, false), (saved[7].IsKnifeOpen, saved[8].IsKnifeOpen));
 
@@ -137,7 +134,7 @@ public class RuleTests
         LoadStage(game, 1, 4);
         Assert.StartsWith("Boss: ", Hud.TextCurrentStage.text);
         ClearStage(game);
-        Assert.Equal(new[] { 7 }, Game.ListEquipIdKnife);
+        Assert.Equal(new[] { 7 }, TestGame.Game.ListEquipIdKnife);
     }
 
     [Fact]
@@ -146,7 +143,7 @@ public class RuleTests
         using var game = new TestGame(1);
         Player.PercentSecondChance = 100;
         Player.PercentExtraContinued = 100;
-        var perk = Canvas.PanelDesPowerUp.GetComponent<PanelDesPowerUp>();
+        var perk = TestGame.Canvas.PanelDesPowerUp.GetComponent<PanelDesPowerUp>();
         game.Do("click HomeScence ButtonPlay", "wait 1");
 
         Fail(game);
@@ -154,19 +151,19 @@ public class RuleTests
         Assert.False(TestGame.Active("PanelContinue"));
         game.Do("wait 3");
         Assert.False(TestGame.Active("PanelDesPowerUp"));
-        Assert.True(Game.IsPlaying);
+        Assert.True(TestGame.Game.IsPlaying);
 
         Fail(game);
         Assert.False(TestGame.Active("PanelDesPowerUp"));
         Assert.True(TestGame.Active("PanelContinue"));
         game.Do("click PanelContinue ButtonContinue");
-        Assert.True(Game.IsPlaying);
+        Assert.True(TestGame.Game.IsPlaying);
 
         Fail(game);
         Assert.Equal("EXTRA CONTINUED", perk.TextDes.text);
         Assert.False(TestGame.Active("PanelContinue"));
         game.Do("wait 3", "click PanelContinue ButtonContinue");
-        Assert.True(Game.IsPlaying);
+        Assert.True(TestGame.Game.IsPlaying);
 
         // Every offer spent: the result, with an interstitial on every third loss.
         Player.PercentSecondChance = 0;
@@ -176,11 +173,11 @@ public class RuleTests
             Fail(game);
             Assert.True(TestGame.Active("PanelDone"));
             Assert.False(TestGame.Active("PanelContinue"));
-            Assert.Equal(loss == 3, Logged.Contains("[ads] AdMob interstitial"));
+            Assert.Equal(loss == 3, TestGame.Logged.Contains("[ads] AdMob interstitial"));
             game.Do("click PanelDone ButtonRestart", "wait 0.5");
             TestAds.VideosReady = false;
         }
-        Assert.Equal(0, Game.CountPlay);
+        Assert.Equal(0, TestGame.Game.CountPlay);
     }
 
     [Fact]
@@ -205,14 +202,14 @@ public class RuleTests
     public void ExpPowerUp_UpgradeStepsCapAndDoubleXp()
     {
         using var game = new TestGame(1);
-        var panel = Canvas.PanelDefeatBoss.GetComponent<PanelDefeatBossController>();
+        var panel = TestGame.Canvas.PanelDefeatBoss.GetComponent<PanelDefeatBossController>();
         game.Do("click HomeScence ButtonPlay", "wait 1");
 
         // Level 6 is second chance's first upgrade: +2 %, the next one five levels on.
         (Player.LevelPowerUp, Player.XpPowerUp, Player.PercentSecondChance) = (5, 95, 5);
         LoadStage(game, 1, 4);
         ClearStage(game);
-        Assert.Equal((6, 95f + Game.ExpBoss - 100), (Player.LevelPowerUp, Player.XpPowerUp));
+        Assert.Equal((6, 95f + TestGame.Game.ExpBoss - 100), (Player.LevelPowerUp, Player.XpPowerUp));
         Assert.Equal((7, 11), (Player.PercentSecondChance, Player.LevelUpgradeSecondChance));
         game.Do("wait 1.5");
         Assert.True(panel.PanelUpgraded.activeSelf);
@@ -234,14 +231,14 @@ public class RuleTests
         ClearStage(game);
         game.Do("wait 2");
         Assert.True(panel.PanelDoubleXp.activeSelf);
-        Assert.Equal(2f * Game.ExpBoss, Player.XpPowerUp + 100 * (Player.LevelPowerUp - 11));
+        Assert.Equal(2f * TestGame.Game.ExpBoss, Player.XpPowerUp + 100 * (Player.LevelPowerUp - 11));
     }
 
     [Fact]
     public void ShopVideoKnife_NeedsEveryVideoAndAReadyOne()
     {
         using var game = new TestGame(1);
-        var shop = Canvas.ShopScence.GetComponent<ShopScenceController>();
+        var shop = TestGame.Canvas.ShopScence.GetComponent<ShopScenceController>();
         game.Do("click HomeScence ButtonShopKnife", "click 70 OnClick");
         var label = shop.ButtonUnlock.GetComponentInChildren<Text>();
         Assert.Equal(("WatchVideoAds", "3"), (shop.ButtonUnlock.GetComponent<Image>().sprite.name, label.text));
@@ -265,8 +262,8 @@ public class RuleTests
         using var game = new TestGame(1);
         PlayerPrefs.SetString(Config.DateTimeGif, DateTime.Now.AddSeconds(-14397).ToString());
         game.Restart();
-        var gift = Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
-        var text = Canvas.PanelClampCoin.GetComponent<ClampCoinController>().TextCoin;
+        var gift = TestGame.Canvas.HomeScence.GetComponentInChildren<ButtonGiftController>();
+        var text = TestGame.Canvas.PanelClampCoin.GetComponent<ClampCoinController>().TextCoin;
         Assert.Equal("Idle", gift.GetComponent<Animator>().CurrentState);
         game.Do("wait 3.1");
         Assert.Equal("Gift", gift.GetComponent<Animator>().CurrentState);
@@ -297,7 +294,7 @@ public class RuleTests
         var percents = new[] { Player.PercentSecondChance, Player.PercentExtraContinued, Player.PercentMoreCoinFreeGift, Player.PercentDoubleXp };
         Assert.Equal(new[] { 99, 99, 99, 100 }, percents.OrderBy(p => p));
         Assert.Equal(0, Player.Coin);
-        var panel = Canvas.PanelPowerUp.GetComponent<PanelPowerUp>();
+        var panel = TestGame.Canvas.PanelPowerUp.GetComponent<PanelPowerUp>();
         Assert.Contains("100% ", string.Join("|", panel.TextPercentSecondChance.text, panel.TextPercentExtraContinued.text,
             panel.TextPercentMoreCoinFreeGift.text, panel.TextPercentDoubleXp.text));
     }
@@ -306,13 +303,13 @@ public class RuleTests
     public void Store_UnpaidGrantsNothing_ApprovedRunsEachBranch()
     {
         using var game = new TestGame(1);
-        var shop = Canvas.ShopScence.GetComponent<ShopScenceController>();
+        var shop = TestGame.Canvas.ShopScence.GetComponent<ShopScenceController>();
         game.Do("click HomeScence ButtonShopKnife");
         var packs = new[] { (2, UnityIap.Pack2, 403), (3, UnityIap.Pack3, 406), (4, UnityIap.Pack4, 409), (5, UnityIap.Pack5, 412), (6, UnityIap.Pack6, 415), (7, UnityIap.Pack7, 418) };
         foreach (var (pack, product, first) in packs)
         {
             game.Do("click ShopScence ButtonPack" + pack);
-            Assert.Contains("[store] purchase of '" + product + "' declined: unpaid", Logged);
+            Assert.Contains("[store] purchase of '" + product + "' declined: unpaid", TestGame.Logged);
             Assert.False(Player.DataKnifeShop[first].IsKnifeOpen);
             Assert.True(TestStore.Approve(product));
             Assert.True(Player.DataKnifeShop[first].IsKnifeOpen);
@@ -320,9 +317,9 @@ public class RuleTests
         }
         Assert.All(Enumerable.Range(418, 10), id => Assert.True(Player.DataKnifeShop[id].IsKnifeOpen));
 
-        var settings = Canvas.SettingScence.GetComponent<SettingScenceController>();
+        var settings = TestGame.Canvas.SettingScence.GetComponent<SettingScenceController>();
         game.Do("click ShopScence ButtonBack", "click HomeScence ButtonSetting", "click SettingScence ButtonRemoveAds");
-        Assert.Contains("[store] purchase of 'com.sk.no_ads' declined: unpaid", Logged);
+        Assert.Contains("[store] purchase of 'com.sk.no_ads' declined: unpaid", TestGame.Logged);
         Assert.True(TestStore.Approve(UnityIap.RemoveAdsKey));
         Assert.Equal((1, false, true), (PlayerPrefs.GetInt(Config.No_Ads, 0), settings.BtnRemoveAds.interactable, settings.BtnRemoveAdsContinue.interactable));
     }
@@ -381,10 +378,10 @@ public class RuleTests
     public void VersusTimerAndPause_LeavingLongerThanTheTurnLoses()
     {
         using var game = new TestGame(1);
-        Canvas.GameScencePvp.gameObject.SetActive(true);
-        Game.MultiGame();
-        Assert.False(Game.AiComputer);
-        var timer = Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
+        TestGame.Canvas.GameScencePvp.gameObject.SetActive(true);
+        TestGame.Game.MultiGame();
+        Assert.False(TestGame.Game.AiComputer);
+        var timer = TestGame.Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
         game.Do("wait 1.4", "pause 0.2");
         Assert.False(TestGame.Active("PanelPvpLose"));
 
@@ -397,7 +394,7 @@ public class RuleTests
         game.Do("wait 3", "pause 1");
         Assert.True(timer.TimeTurn > 0);
         Assert.True(TestGame.Active("PanelPvpLose"));
-        Assert.False(Game.SpawnKnifePoss.gameObject.activeSelf);
+        Assert.False(TestGame.Game.SpawnKnifePoss.gameObject.activeSelf);
     }
 
     [Fact]
@@ -408,16 +405,16 @@ public class RuleTests
             "click SettingScence ButtonLeftHand");
         game.Restart();
         TestAds.VideosReady = false;
-        var settings = Canvas.SettingScence.GetComponent<SettingScenceController>();
+        var settings = TestGame.Canvas.SettingScence.GetComponent<SettingScenceController>();
         game.Do("click HomeScence ButtonSetting");
         Assert.Equal(("Off", "Off", "On", "Off"), (settings.AniButtonSound.CurrentState, settings.AniButtonVibration.CurrentState,
             settings.AniButtonMusic.CurrentState, settings.AniBtnLeftHand.CurrentState));
 
         Engine.Log.Clear();
         game.Do("click SettingScence ButtonBack", "click HomeScence ButtonPlay", "wait 1", "tap", "wait 0.5");
-        Assert.Equal(1, Game.CountKnifeHit);
-        Assert.DoesNotContain("[sound]", Logged);
-        Assert.DoesNotContain("[vibrate]", Logged);
+        Assert.Equal(1, TestGame.Game.CountKnifeHit);
+        Assert.DoesNotContain("[sound]", TestGame.Logged);
+        Assert.DoesNotContain("[vibrate]", TestGame.Logged);
         Assert.Equal((0, 8), (Icons(Hud.LeftHandleKnife), Icons(Hud.RightHandleKnife)));
 
         // Switched back on, vibration vibrates and sound plays again.

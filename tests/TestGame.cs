@@ -39,6 +39,11 @@ public sealed class TestGame : IDisposable
 
     public static GameController Game => GameController.Ins;
 
+    public static CanvasController Canvas => CanvasController.Ins;
+
+    /// <summary>Every line the game and the stand-ins printed since the launch.</summary>
+    public static string Logged => string.Join("\n", Engine.Log);
+
     public void Dispose()
     {
         var errors = Engine.Errors.ToList();
