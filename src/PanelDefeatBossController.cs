@@ -25,10 +25,10 @@ public class PanelDefeatBossController : MonoBehaviour
     public Sprite SpriteMoreCoinFree;
     public Sprite SpriteDoubleXp;
 
-    const string SecondChange1 = "You have 5% chance to get it back if you Miss" +
+    const string SecondChange1 = "You have 5% chance to get it back if you Miss " +
                                  "the knife";
 
-    const string SecondChange2 = "+ 2% chance to get it back if you miss" +
+    const string SecondChange2 = "+ 2% chance to get it back if you miss " +
                                  "the knife";
 
     const string ExtraContinue1 = "You  have 10% chance for one more continue";

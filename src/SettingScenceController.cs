@@ -202,6 +202,7 @@ public class SettingScenceController : MonoBehaviour
 		if (LoadDataPlayer.PlayerData.IsLoginGoogle)
         {
 			LoadDataPlayer.PlayerData.IsLoginGoogle = false;
+			LoadDataPlayer.SaveDataPlayer();
 			GooglePlayServicesScript.Ins.OnLogOut();
 			ButtonGoogle.sprite = Connect;
 		}

@@ -297,7 +297,7 @@ public class JobTests1
         var screen = game.Do("wait 1.5", "show");
         Assert.Contains("[PanelDefeatBoss]", screen);
         Assert.Contains("PanelUpgraded", screen);
-        Assert.Contains("TextDesPowerUpgraded = You have 5% chance", screen);
+        Assert.Contains("TextDesPowerUpgraded = You have 5% chance to get it back if you Miss the knife", screen);
         Assert.Contains("TextLevel = Lv2", screen);
         Assert.Equal((2, 5f, 5), (TestGame.Player.LevelPowerUp, TestGame.Player.XpPowerUp, TestGame.Player.PercentSecondChance));
 

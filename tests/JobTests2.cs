@@ -145,9 +145,14 @@ public class JobTests2
         game.Do("click SettingScence ButtonLoginFacebook", "click SettingScence ButtonLoginGoogle");
         Assert.True(TestGame.Player.IsLoginFacebook && TestGame.Player.IsLoginGoogle);
         Assert.Equal("DisConnect", settings.ButtonFacebook.sprite.name);
-        game.Do("click SettingScence ButtonLoginFacebook");
-        Assert.False(TestGame.Player.IsLoginFacebook);
+        game.Do("click SettingScence ButtonLoginFacebook", "click SettingScence ButtonLoginGoogle");
+        Assert.False(TestGame.Player.IsLoginFacebook || TestGame.Player.IsLoginGoogle);
         Assert.Equal("Connect", settings.ButtonFacebook.sprite.name);
+        // The disconnects were saved: the next launch asks for a sign-in again.
+        game.Restart();
+        game.Do("click HomeScence ButtonMulti");
+        Assert.True(TestGame.Active("PanelLogin"));
+        game.Do("click PanelLogin ButtonBack", "click HomeScence ButtonSetting");
         Assert.Contains("[url] https://social.example/game-page", game.Do("click SettingScence ButtonShareFace"));
 
         var played = game.Do("click SettingScence ButtonBack", "click HomeScence ButtonPlay", "wait 1", "tap", "wait 0.5");
