@@ -15,6 +15,9 @@ public static class GameHost
     /// <summary>The middle of a 1080 x 1920 portrait screen: the game area, off every button.</summary>
     public static readonly Vector2 ScreenCentre = new Vector2(540, 960);
 
+    /// <summary>The screens a tap reaches through; any other shown screen or panel covers the game area.</summary>
+    private static readonly string[] GameAreas = { "HomeScence", "GameScence", "GameScencePvp" };
+
     /// <summary>Loads the scene as Unity would: every object created, then Awake and OnEnable of
     /// the active ones, then the first frames so that every Start has run.</summary>
     public static void Build(string dataDir, string persistentDataPath, int seed)
@@ -76,7 +79,7 @@ public static class GameHost
             case "click":
                 return Click(words);
             case "tap":
-                Input.Tap(ScreenCentre);
+                Input.Tap(ScreenCentre, Panels().Any(p => p.gameObject.activeInHierarchy && !GameAreas.Contains(p.name)));
                 Engine.Step();
                 Engine.Step();
                 return null;
@@ -105,10 +108,12 @@ public static class GameHost
         return words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0;
     }
 
-    /// <summary>What a button's On Click does: the public method of a game component on the named
-    /// active object (or on its parents, where a button's handler usually sits, or its active
-    /// children), refused when the button cannot be pressed: the named object's, or the one the
-    /// handler is wired to (Scene.ButtonOf). The frame of the press then runs.</summary>
+    /// <summary>What a button's On Click does: a button handler (Button..., Btn..., OnClick,
+    /// ClosePanelDescription) of a game component on the named active object (or on its parents,
+    /// where a button's handler usually sits, or its active children), refused when the button
+    /// cannot be pressed: the named object's, or the one the handler is wired to (Scene.ButtonOf).
+    /// The frame of the press then runs. Only the test panel, which no script opens, is shown or
+    /// hidden by hand.</summary>
     private static string Click(string[] words)
     {
         if (words.Length < 3) return "error: click <object> <method> [argument]";
@@ -118,12 +123,17 @@ public static class GameHost
         var target = Engine.Find(name);
         if (method == "SetActive")
         {
+            if (name != "PanelCheat") return "refused: only PanelCheat is shown or hidden by hand";
             if (!bool.TryParse(argument, out var active)) return "error: click " + name + " SetActive true|false";
             target = target ?? Engine.AllObjects.FirstOrDefault(o => o.name == name);
             if (target == null) return "error: no object named " + name;
             target.SetActive(active);
             Engine.Step();
             return null;
+        }
+        if (!method.StartsWith("Button") && !method.StartsWith("Btn") && method != "OnClick" && method != "ClosePanelDescription")
+        {
+            return "refused: " + method + " is no button's On Click";
         }
         if (target == null)
         {
@@ -147,6 +157,10 @@ public static class GameHost
             }
         }
         if (handler.Item1 == null) return "error: " + name + " has no method " + method + (argument != null ? " taking an argument" : "");
+        if (handler.Item1 is GameController && !CanvasController.Ins.GameScence.gameObject.activeInHierarchy)
+        {
+            return "refused: the " + method + " button is on GameScence, which is not shown";
+        }
         var wired = Scene.ButtonFor(handler.Item1, method);
         if (wired != null)
         {
@@ -226,19 +240,25 @@ public static class GameHost
         if (target != null && target.gameObject.activeInHierarchy && target.GetComponent<MonsterController>() != null)
         {
             var stuck = target.Cast<Transform>().SelectMany(t => t.Cast<Transform>()).Concat(target.Cast<Transform>().Skip(1))
-                .Where(t => t.gameObject.activeInHierarchy).Select(t => PrefabName(t.name));
+                .Where(t => t.gameObject.activeInHierarchy).Select(t => PrefabName(t.name) +
+                    (t.GetComponent<KnifeController>() != null ? " [" + SpriteName(t.GetComponent<SpriteRenderer>().sprite) + "]" : ""));
             lines.Add("Target " + target.name + ": " + Counted(stuck));
         }
-        var canvas = CanvasController.Ins;
-        var panels = typeof(CanvasController).GetFields().Where(f => f.FieldType == typeof(Transform))
-            .Select(f => (Transform)f.GetValue(canvas)).ToList();
-        foreach (Transform panel in canvas.transform)
+        var panels = Panels().ToList();
+        foreach (Transform panel in CanvasController.Ins.transform)
         {
             if (!panels.Contains(panel) || !panel.gameObject.activeInHierarchy) continue;
             lines.Add("[" + panel.name + "]");
             ShowChildren(panel, "  ", lines);
         }
         return lines;
+    }
+
+    /// <summary>The screens and panels: the CanvasController fields.</summary>
+    private static IEnumerable<Transform> Panels()
+    {
+        return typeof(CanvasController).GetFields().Where(f => f.FieldType == typeof(Transform))
+            .Select(f => (Transform)f.GetValue(CanvasController.Ins));
     }
 
     private static void ShowChildren(Transform parent, string indent, List<string> lines)

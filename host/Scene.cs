@@ -170,7 +170,6 @@ public static class Scene
         game.ListBackGround = Sprites("bg_", 5);
         game.BackGround.sprite = game.ListBackGround[0];
         game.CoinWinPvp = Sprites("coin_win_", 6).ToArray();
-        game.ImagePlayer = new Sprite("guest_avatar");
         game.ColorLevelOn = Color.white;
         game.ColorLevelOff = Color.grey;
         GameData.LoadZones(dataDir, game, prefabs);
@@ -230,6 +229,10 @@ public static class Scene
         defeat.PanelUpgraded = Picture("PanelUpgraded", defeat.transform);
         defeat.ImageIcon = Add<Image>("ImageIcon", defeat.PanelUpgraded.transform);
         defeat.TextDesPowerUpgraded = Add<Text>("TextDesPowerUpgraded", defeat.PanelUpgraded.transform);
+
+        var vip = controller.PanelVipMember.GetComponent<PanelVipMember>();
+        vip.ImageButtonStart = Add<Image>("ImageButtonStart", vip.transform);
+        vip.ImageButtonStart.sprite = vip.SpriteStart3Trail = new Sprite("SpriteStart3Trail");
 
         var continuePanel = controller.PanelContinue.GetComponent<PanelContinueController>();
         continuePanel.GroupPoint = Make("GroupPoint", continuePanel.transform, typeof(RectTransform)).transform;
@@ -303,12 +306,12 @@ public static class Scene
                 go.GetComponent<Rigidbody2D>().isKinematic = true;
                 go.GetComponent<SpriteRenderer>().sprite = new Sprite(name.ToLowerInvariant());
             }
-            else if (name == "Item")
+            else if (name == "Item" || name == "ItemPvp")
             {
                 go = Make(name, holder, typeof(Image), typeof(Animator), typeof(IconKnifeUi));
                 go.GetComponent<Image>().sprite = new Sprite("item_knife");
             }
-            else if (name == "ItemPvp" || name == "CoinFx" || name == "point")
+            else if (name == "CoinFx" || name == "point")
             {
                 go = Make(name, holder, typeof(Image));
                 go.GetComponent<Image>().sprite = new Sprite(name);
@@ -393,7 +396,8 @@ public static class Scene
     /// AudioClip named after the field; a component of the object itself when it has one of that
     /// type (as when a designer drags it in); otherwise a child named after the field carrying
     /// the component (a GameObject field gets an Image showing a sprite of its name, and a Button
-    /// as well when its name says it is one).</summary>
+    /// as well when its name says it is one). GameController.ImagePlayer stays empty, as the
+    /// inspector left it: the Google avatar fills it.</summary>
     private static void FillReferences()
     {
         foreach (var go in Engine.AllObjects)
@@ -413,6 +417,7 @@ public static class Scene
         {
             var type = field.FieldType;
             if (!typeof(UnityEngine.Object).IsAssignableFrom(type) || (field.GetValue(owner) as UnityEngine.Object) != null) continue;
+            if (owner is GameController && field.Name == nameof(GameController.ImagePlayer)) continue;
             object value = null;
             if (type == typeof(Sprite)) value = new Sprite(field.Name);
             else if (type == typeof(AudioClip)) value = new AudioClip(field.Name);

@@ -290,6 +290,7 @@ public class JobTests2
         Assert.Equal("1000", TestGame.Canvas.HomeScence.GetComponent<HomeScenceController>().TextCoin.text);
 
         // Free continue: the continue panel comes and resumes play without any video.
+        game.Do("click PanelCheat SetActive false");
         TestAds.VideosReady = false;
         FailStage(game);
         Assert.True(TestGame.Active("PanelContinue"));
@@ -299,7 +300,7 @@ public class JobTests2
         Assert.False(TestGame.Active("PanelContinue"));
         Assert.True(TestGame.Game.IsPlaying);
 
-        game.Do("click PanelCheat ButtonReset");
+        game.Do("click PanelCheat SetActive true", "click PanelCheat ButtonReset");
         Assert.Equal(0, TestGame.Player.Coin);
         game.Restart();
         Assert.Equal(0, TestGame.Player.Coin);
