@@ -9,20 +9,21 @@ namespace Facebook.Unity
 {
     public static class FB
     {
+        private static bool _loggedIn;
+
         static FB()
         {
             Engine.Resetting += Forget;
         }
 
-        public static bool IsLoggedIn { get; private set; }
         public static string UserName { get; private set; } = "";
         public static Texture2D Picture { get; private set; }
 
         public static void LogIn(Action<bool> onResult)
         {
-            if (!IsLoggedIn)
+            if (!_loggedIn)
             {
-                IsLoggedIn = true;
+                _loggedIn = true;
                 UserName = LocalAccount.UserName;
                 Picture = LocalAccount.NewPicture();
             }
@@ -32,13 +33,13 @@ namespace Facebook.Unity
 
         public static void LogOut()
         {
-            Debug.Log("[facebook] " + (IsLoggedIn ? UserName + " logged out" : "log-out: nobody logged in"));
+            Debug.Log("[facebook] " + (_loggedIn ? UserName + " logged out" : "log-out: nobody logged in"));
             Forget();
         }
 
         private static void Forget()
         {
-            IsLoggedIn = false;
+            _loggedIn = false;
             UserName = "";
             Picture = null;
         }

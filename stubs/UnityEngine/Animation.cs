@@ -1,7 +1,6 @@
 // Stand-in for Unity's Animator, AudioSource and Handheld. No animation clips or sound exist:
 // the Animator keeps the state last played, the AudioSource prints what it plays, and
 // vibrating prints one line.
-using System;
 using System.Globalization;
 
 namespace UnityEngine
@@ -13,56 +12,38 @@ namespace UnityEngine
         /// <summary>Name of the state last played ("" before any; "#hash" when played by a hash
         /// other than 0, which names no state we know).</summary>
         public string CurrentState { get; private set; } = "";
-        public int CurrentLayer { get; private set; } = -1;
-        /// <summary>Normalized start time of the last Play (negative infinity: not given).</summary>
-        public float CurrentNormalizedTime { get; private set; } = float.NegativeInfinity;
-        /// <summary>How many times Play was called, so a restart of the same state shows.</summary>
-        public int PlayCount { get; private set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            Record(stateName ?? "", layer, normalizedTime);
+            CurrentState = stateName ?? "";
         }
 
         /// <summary>Hash 0 restarts the state already playing.</summary>
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            Record(stateNameHash == 0 ? CurrentState : "#" + stateNameHash, layer, normalizedTime);
-        }
-
-        private void Record(string state, int layer, float normalizedTime)
-        {
-            CurrentState = state;
-            CurrentLayer = layer;
-            CurrentNormalizedTime = normalizedTime;
-            PlayCount++;
+            if (stateNameHash != 0) CurrentState = "#" + stateNameHash;
         }
     }
 
     public class AudioSource : Behaviour
     {
         private bool _playing;
-        private float _endTime, _oneShotEndTime = float.NegativeInfinity;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
 
-        /// <summary>True while the clip played by Play loops or has not reached its length in
-        /// game time, or while a one-shot has not; a placeholder clip of length 0 ends at once.</summary>
+        /// <summary>True while the clip played by Play loops; clips have no samples, so any
+        /// other sound ends at once.</summary>
         public bool isPlaying
         {
-            get
-            {
-                return (_playing && (loop || Time.time < _endTime)) || Time.time < _oneShotEndTime;
-            }
+            get { return _playing && loop; }
         }
 
         public void Play()
         {
             if (clip == null) return;
             _playing = true;
-            _endTime = Time.time + clip.length;
             Report(clip, volume);
         }
 
@@ -70,14 +51,12 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
             if (clip == null) return;
-            _oneShotEndTime = Math.Max(_oneShotEndTime, Time.time + clip.length);
             Report(clip, volume * volumeScale);
         }
 
         public void Stop()
         {
             _playing = false;
-            _oneShotEndTime = float.NegativeInfinity;
         }
 
         private static void Report(AudioClip played, float playedVolume)

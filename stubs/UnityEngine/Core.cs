@@ -38,8 +38,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal object CloneFields() => MemberwiseClone();
-
         // A destroyed object compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b)
         {
@@ -51,8 +49,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static implicit operator bool(Object o) => o != null;
-
         public override bool Equals(object other) => other is Object o ? this == o : other == null && Destroyed;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name;
@@ -63,8 +59,6 @@ namespace UnityEngine
         internal readonly List<Component> ComponentList = new List<Component>();
         internal bool ActiveSelf = true;
         private string _tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -131,8 +125,6 @@ namespace UnityEngine
             Engine.ComponentAdded(c);
             return c;
         }
-
-        internal void SetTransform(Transform t) => transform = t;
 
         public T GetComponent<T>()
         {
@@ -221,15 +213,6 @@ namespace UnityEngine
         public int childCount => Children.Count;
         public Transform GetChild(int index) => Children[index];
 
-        public Transform Find(string n)
-        {
-            foreach (var c in Children)
-            {
-                if (c.name == n) return c;
-            }
-            return null;
-        }
-
         public IEnumerator GetEnumerator() => Children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -295,7 +278,6 @@ namespace UnityEngine
         }
 
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
     }
@@ -331,8 +313,6 @@ namespace UnityEngine
 
         // Stops only the routines that were started by that method name, as Unity does.
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
-
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
 
@@ -408,8 +388,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath { get; internal set; } =
-            Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? System.IO.Path.Combine(Environment.CurrentDirectory, "save");
+        public static string persistentDataPath { get; internal set; }
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static int targetFrameRate { get; set; } = -1;

@@ -36,14 +36,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) => _values.ContainsKey(key);
-
-        public static void DeleteAll()
-        {
-            _values.Clear();
-            Save();
-        }
-
         public static int GetInt(string key) => GetInt(key, 0);
 
         public static int GetInt(string key, int defaultValue) =>

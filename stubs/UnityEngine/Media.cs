@@ -59,8 +59,6 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         /// <summary>A named sprite without pixels, for placeholder art made by the host.</summary>
         public Sprite(string name)
@@ -72,8 +70,6 @@ namespace UnityEngine
         {
             var sprite = new Sprite(texture == null ? "" : texture.name);
             sprite.texture = texture;
-            sprite.rect = rect;
-            sprite.pivot = pivot;
             return sprite;
         }
     }
@@ -88,16 +84,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A named sound; <c>length</c> is its duration in seconds (0 for a placeholder
-    /// without samples).</summary>
+    /// <summary>A named sound without samples.</summary>
     public sealed class AudioClip : Object
     {
-        public float length { get; private set; }
-
-        public AudioClip(string name, float length = 0f)
+        public AudioClip(string name)
         {
             this.name = name;
-            this.length = length;
         }
     }
 
@@ -114,13 +106,6 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color color)
         {
             _colors[propertyName] = color;
-        }
-
-        /// <summary>The color last set under that name; clear (all zero) when none was set.</summary>
-        public Color GetColor(string propertyName)
-        {
-            Color color;
-            return _colors.TryGetValue(propertyName, out color) ? color : new Color(0f, 0f, 0f, 0f);
         }
     }
 

@@ -14,10 +14,8 @@ namespace UnityEngine.Networking
 
         internal byte[] Body;
         internal Texture2D Texture;
+        private readonly string _url;
 
-        public string url { get; private set; }
-        /// <summary>The HTTP status (0 when there was no HTTP answer, as for file://).</summary>
-        public long responseCode { get; private set; }
         public string error { get; private set; }
         public bool isDone { get; private set; }
         /// <summary>The destination could not be reached (refused, unknown host, timeout, missing file).</summary>
@@ -27,7 +25,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequest(string url)
         {
-            this.url = url;
+            _url = url;
         }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -43,9 +41,9 @@ namespace UnityEngine.Networking
         private void Fetch()
         {
             Uri uri;
-            if (url == null || !Uri.TryCreate(url, UriKind.Absolute, out uri))
+            if (_url == null || !Uri.TryCreate(_url, UriKind.Absolute, out uri))
             {
-                FailNetwork("Malformed URL: " + url);
+                FailNetwork("Malformed URL: " + _url);
                 return;
             }
             if (uri.IsFile)
@@ -65,11 +63,10 @@ namespace UnityEngine.Networking
                 {
                     response.Content.ReadAsStream().CopyTo(stream);
                     Body = stream.ToArray();
-                    responseCode = (long)response.StatusCode;
                     if (!response.IsSuccessStatusCode)
                     {
                         isHttpError = true;
-                        error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+                        error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
                     }
                 }
             }
@@ -113,16 +110,16 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; private set; }
+        private readonly UnityWebRequest _request;
 
         internal UnityWebRequestAsyncOperation(UnityWebRequest request)
         {
-            webRequest = request;
+            _request = request;
         }
 
         public override bool isDone
         {
-            get { return webRequest.isDone; }
+            get { return _request.isDone; }
         }
     }
 

@@ -109,22 +109,16 @@ namespace UnityEngine
         public Collider2D collider { get; private set; }
         public Rigidbody2D rigidbody { get; private set; }
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public struct RaycastHit2D
     {
-        public RaycastHit2D(Collider2D collider, Vector2 point, float distance)
+        public RaycastHit2D(Collider2D collider)
         {
             this.collider = collider;
-            this.point = point;
-            this.distance = distance;
         }
 
         public Collider2D collider { get; private set; }
-        public Vector2 point { get; private set; }
-        public float distance { get; private set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
 
         public static implicit operator bool(RaycastHit2D hit)
         {
@@ -164,7 +158,7 @@ namespace UnityEngine
                 float t = RayDistance(c.WorldShape(), origin, d);
                 if (t < 0f || t > bestT || (best.collider != null && t >= bestT)) continue;
                 bestT = t;
-                best = new RaycastHit2D(c, new Vector2(origin.x + d.x * t, origin.y + d.y * t), t);
+                best = new RaycastHit2D(c);
             }
             return best;
         }

@@ -24,14 +24,9 @@ namespace UnityEngine.UI
             set { _fillAmount = Mathf.Clamp01(value); }
         }
 
-        /// <summary>The size taken from the sprite by the last SetNativeSize (its rect's size;
-        /// zero for a placeholder sprite without pixels). There is no layout to resize, so the
-        /// size is only kept here.</summary>
-        public Vector2 NativeSize { get; private set; }
-
+        /// <summary>There is no layout to resize: nothing to do.</summary>
         public void SetNativeSize()
         {
-            NativeSize = sprite == null ? Vector2.zero : new Vector2(sprite.rect.width, sprite.rect.height);
         }
     }
 
