@@ -1,6 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing, .Extension, .Security): a store that lists the products it
-// was given, none owned, and answers every purchase unpaid (payment declined). Only a test's own call to
-// TestStore.Approve makes it approve one. No Apple receipt, no key, nothing decoded.
+// was given and answers every purchase unpaid (payment declined). Only a test's own call to TestStore.Approve
+// makes it approve one; the products so bought are owned, with their receipts, at the next launch on the same
+// save folder, in memory only. No Apple receipt, no key, nothing decoded.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -184,29 +185,50 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             var controller = new StoreController(listener, builder.Products.ToArray());
-            TestStore.Open(controller);
-            Debug.Log("[store] initialized with " + controller.products.all.Length + " products, none owned");
+            var owned = TestStore.Open(controller);
+            Debug.Log("[store] initialized with " + controller.products.all.Length + " products, " + (owned == 0 ? "none" : owned.ToString()) + " owned");
             listener.OnInitialized(controller, new NoAppleStore());
         }
     }
 
     /// <summary>
     /// What a test may do with the store: approve a purchase of a product of the store last initialized,
-    /// as if the player had paid. Nothing else approves one.
+    /// as if the player had paid. Nothing else approves one. The store keeps the receipts of the purchases
+    /// approved on this save folder in memory, and gives them to the products of the next launch on it; a
+    /// launch on another folder (a new test's game) starts with none.
     /// </summary>
     public static class TestStore
     {
+        private static readonly Dictionary<string, string> Receipts = new Dictionary<string, string>();
         private static StoreController _store;
+        private static string _folder;
         private static int _transactions;
 
         static TestStore()
         {
-            Engine.Resetting += () => { _store = null; _transactions = 0; };
+            Engine.Resetting += () => _store = null;
         }
 
-        internal static void Open(StoreController store)
+        /// <summary>Gives the products bought on this save folder their receipts (none on another
+        /// folder: the last one's are forgotten); returns how many.</summary>
+        internal static int Open(StoreController store)
         {
             _store = store;
+            if (_folder != Application.persistentDataPath)
+            {
+                _folder = Application.persistentDataPath;
+                Receipts.Clear();
+                _transactions = 0;
+            }
+            var owned = 0;
+            foreach (var product in store.products.all)
+            {
+                string receipt;
+                if (!Receipts.TryGetValue(product.definition.id, out receipt)) continue;
+                product.receipt = receipt;
+                owned++;
+            }
+            return owned;
         }
 
         public static bool Approve(string productId)
@@ -218,6 +240,7 @@ namespace UnityEngine.Purchasing
                 return false;
             }
             product.receipt = GoogleReceipt(product);
+            Receipts[product.definition.id] = product.receipt;
             Debug.Log("[store] purchase of '" + productId + "' paid: approved by the test");
             _store.Listener.ProcessPurchase(new PurchaseEventArgs(product));
             return true;

@@ -1,11 +1,5 @@
 // Jobs 1-12 of JOBS.md: one short test each, driven as a player drives them (host commands, or
 // the C# call a button makes), reading what the game shows and saves.
-using System;
-using System.IO;
-using System.Linq;
-using System.Net;
-using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
@@ -13,62 +7,12 @@ using Xunit;
 
 public class JobTests1
 {
-
-    // ---- throwing as a player who watches the target ----
-
-    /// <summary>Where a thing on the target will be, in degrees from the throw line, when a knife
-    /// tapped now reaches the target (the target turns 18 degrees clockwise meanwhile).</summary>
-    private static float Arrival(GameObject o)
-    {
-        var c = TestGame.Game.MonsterPossition.position;
-        var p = o.transform.position;
-        return Mathf.DeltaAngle(0, Mathf.Atan2(p.x - c.x, c.y - p.y) * Mathf.Rad2Deg - 18);
-    }
-
-    /// <summary>The stuck and obstacle knives on the target.</summary>
-    private static float[] Blades() => TestGame.Game.KnifeList
-        .Where(o => o.activeInHierarchy && !o.CompareTag(Config.Coin) &&
-                    Vector3.Distance(o.transform.position, TestGame.Game.MonsterPossition.position) < 3)
-        .Select(Arrival).OrderBy(a => a).ToArray();
-
-    private static bool KnifeReady => Engine.AllObjects.Any(o => o.activeInHierarchy && o.CompareTag(Config.KnifeIdle));
-
-    /// <summary>The middle of the widest gap between the blades, at arrival.</summary>
-    private static float GapMiddle()
-    {
-        var a = Blades();
-        float middle = 0, widest = 0;
-        for (var i = 0; i < a.Length; i++)
-        {
-            var gap = (i + 1 < a.Length ? a[i + 1] : a[0] + 360) - a[i];
-            if (gap > widest) (widest, middle) = (gap, a[i] + gap / 2);
-        }
-        return Mathf.DeltaAngle(0, middle);
-    }
-
-    private static void WaitFor(TestGame game, Func<bool> ready)
-    {
-        for (var i = 0; i < 400 && !ready(); i++) game.Do("wait 0.016");
-    }
-
-    /// <summary>Taps when the widest gap turns under the throw line: the knife sticks.</summary>
-    private static void Throw(TestGame game)
-    {
-        WaitFor(game, () => KnifeReady && Math.Abs(GapMiddle()) < 3);
-        game.Do("tap", "wait 0.2");
-    }
-
-    /// <summary>Taps when a stuck knife turns under the throw line: the knife hits it.</summary>
-    private static void ThrowIntoKnife(TestGame game)
-    {
-        WaitFor(game, () => KnifeReady && Blades().Any(a => Math.Abs(a) < 2));
-        game.Do("tap", "wait 0.2");
-    }
+    // ---- playing ----
 
     /// <summary>Throws until the stage clears, then waits for the next one to load.</summary>
     private static void ClearStage(TestGame game)
     {
-        for (var i = 0; i < 30 && TestGame.Game.IsPlaying; i++) Throw(game);
+        for (var i = 0; i < 30 && TestGame.Game.IsPlaying; i++) game.Throw();
         Assert.False(TestGame.Game.IsPlaying);
         game.Do("wait 1.2");
     }
@@ -79,62 +23,6 @@ public class JobTests1
         game.Do("click HomeScence ButtonPlay");
         for (var i = 0; i < 4; i++) ClearStage(game);
         Assert.Equal(5, TestGame.Game.CountStageFinish);
-    }
-
-    /// <summary>From a stage in play: one knife sticks, the next hits it, the fail is settled.</summary>
-    private static void FailStage(TestGame game)
-    {
-        Throw(game);
-        ThrowIntoKnife(game);
-        game.Do("wait 1");
-    }
-
-    // ---- the opponent's picture, from the address the data gives ----
-
-    /// <summary>Serves data/avatar.png at the opponents' avatar address while Up; else answers 404.</summary>
-    private sealed class AvatarServer : IDisposable
-    {
-        public bool Up = true;
-        private readonly HttpListener _listener;
-
-        public AvatarServer()
-        {
-            var address = new Uri(File.ReadLines(Path.Combine(TestGame.DataDir, "opponents", "AvatarChina.txt")).First().Trim());
-            var picture = File.ReadAllBytes(Path.Combine(TestGame.DataDir, "avatar.png"));
-            for (var i = 0; ; i++)
-            {
-                _listener = new HttpListener();
-                _listener.Prefixes.Add(address.GetLeftPart(UriPartial.Authority) + "/");
-                try
-                {
-                    _listener.Start();
-                    break;
-                }
-                catch (HttpListenerException) when (i < 50)
-                {
-                    Thread.Sleep(200); // another test run holds the port for a moment
-                }
-            }
-            Task.Run(async () =>
-            {
-                try
-                {
-                    while (_listener.IsListening)
-                    {
-                        var context = await _listener.GetContextAsync();
-                        context.Response.StatusCode = Up && context.Request.Url.AbsolutePath == address.AbsolutePath ? 200 : 404;
-                        if (context.Response.StatusCode == 200) await context.Response.OutputStream.WriteAsync(picture);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
-                {
-                    // closed at the end of the test
-                }
-            });
-        }
-
-        public void Dispose() => _listener.Close();
     }
 
     /// <summary>From home, as a guest with that many coins: the versus panel.</summary>
@@ -192,7 +80,7 @@ public class JobTests1
         Assert.Contains("LeftHandleKnife: 8 shown (item_knife x8)", screen);
         Assert.Equal(1, TestGame.Player.DataKnifeShop[1].Count);
 
-        Throw(game);
+        game.Throw();
         screen = game.Do("show");
         Assert.Contains("TextCountKnife = 1", screen);
         Assert.Contains("LeftHandleKnife: 8 shown (item_knife x7, ActiveItemKnife)", screen);
@@ -214,7 +102,7 @@ public class JobTests1
     {
         using var game = new TestGame(1);
         game.Do("click HomeScence ButtonPlay");
-        Throw(game);
+        game.Throw();
         game.Do("wait 3");
         Assert.Contains("[sound] Get_Coin", TestGame.Logged);
         var coins = TestGame.Player.Coin;
@@ -231,7 +119,7 @@ public class JobTests1
     {
         using var game = new TestGame(1);
         game.Do("click HomeScence ButtonPlay");
-        FailStage(game);
+        game.FailStage();
         Assert.Contains("[sound] Hit_Knife", TestGame.Logged);
         var screen = game.Do("show");
         Assert.Contains("[PanelContinue]", screen);
@@ -242,18 +130,18 @@ public class JobTests1
         game.Do("click PanelContinue ButtonContinue");
         Assert.Contains("played to the end", TestGame.Logged);
         Assert.False(TestGame.Active("PanelContinue"));
-        Throw(game);
+        game.Throw();
         Assert.Contains("TextCountKnife = 2", game.Do("show"));
 
         // The continue is spent: the next fail goes to the result panel.
-        ThrowIntoKnife(game);
+        game.ThrowIntoKnife();
         game.Do("wait 1");
         Assert.True(TestGame.Active("PanelDone"));
         Assert.False(TestGame.Active("PanelContinue"));
 
         // A new run: No thanks on its continue panel leads to the result panel too.
         game.Do("click PanelDone ButtonRestart", "wait 0.5");
-        FailStage(game);
+        game.FailStage();
         Assert.Equal("refused: ButtonNoThanks is not shown", game.Do("click PanelContinue ButtonNoThanksHandle"));
         game.Do("wait 2", "click PanelContinue ButtonNoThanksHandle");
         Assert.True(TestGame.Active("PanelDone"));
@@ -268,7 +156,7 @@ public class JobTests1
         TestGame.Player.DataKnifeShop[1].Count = 2; // this is the third game
         TestGame.Game.CountPlayShowRate = 9; // and the tenth
         game.Do("click HomeScence ButtonPlay");
-        FailStage(game);
+        game.FailStage();
         var screen = game.Do("show");
         Assert.Contains("TxtCountKnife = 1", screen);
         Assert.Contains("TextCountStage = Stage 1", screen);
@@ -314,7 +202,7 @@ public class JobTests1
         TestGame.Player.Coin = 1000; // clearing a stage with this many coins unlocks knives 7 and 8
         game.Do("click HomeScence ButtonPlay");
         ClearStage(game);
-        FailStage(game);
+        game.FailStage();
         Assert.Contains("ImgKnifeUnlock [knife_7]", game.Do("show"));
 
         Assert.Contains("ImgKnifeUnlock [knife_8]", game.Do("click PanelEquipKnife ButtonClose", "show"));
@@ -345,7 +233,7 @@ public class JobTests1
         Assert.Contains("TextCurrentStage = Fruits Challenges 4", game.Do("click PanelDoneChallengs ButtonNexChallenges", "show"));
         game.Restart();
         Assert.Equal(3, TestGame.Player.ChapFruits);
-        Assert.Contains("TxtChallengesStage = CHAllENGES 3 COMPLETE", screen); // the one just played (bugs.md)
+        Assert.Contains("TxtChallengesStage = CHAllENGES 3 COMPLETE", screen); // the one just played
     }
 
     [Fact]
@@ -372,7 +260,7 @@ public class JobTests1
     public void Job11_MatchmakingChargesOnlyForAFoundOpponent()
     {
         using var game = new TestGame(1);
-        using var server = new AvatarServer();
+        using var server = new TestGame.AvatarServer();
         OpenVersus(game, 99);
         Assert.True(TestGame.Active("ImgNotCoin"));
         Assert.Equal("refused: ButtonFind is not shown", game.Do("click PanelPvp ButtonFindUser"));
@@ -403,7 +291,7 @@ public class JobTests1
     public void Job12_VersusTurnsAlternateUntilOneSideFails()
     {
         using var game = new TestGame(7);
-        using var server = new AvatarServer();
+        using var server = new TestGame.AvatarServer();
         OpenVersus(game, 100);
         game.Do("click PanelPvp ButtonFindUser", "wait 2.4");
         var timer = TestGame.Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
@@ -416,7 +304,7 @@ public class JobTests1
         {
             var computer = TestGame.Game.AiComputer;
             if (computer) game.Do("wait 0.25"); // the computer throws by itself
-            else Throw(game);
+            else game.Throw();
             if (TestGame.Game.AiComputer != computer) turns++;
         }
         Assert.True(turns >= 2);
@@ -428,7 +316,7 @@ public class JobTests1
 
         // The next match: the player lets the turn's 15 s run out and loses.
         game.Do("click PanelPvp ButtonFindUser", "wait 2.4");
-        WaitFor(game, () => !TestGame.Game.AiComputer && KnifeReady);
+        game.WaitFor(() => !TestGame.Game.AiComputer && TestGame.KnifeReady);
         game.Do("wait 15.1");
         Assert.True(TestGame.Active("PanelPvpLose"));
         Assert.Equal(100, TestGame.Player.Coin);

@@ -16,17 +16,11 @@ public class JobTests2
     private static ShopScenceController Shop => TestGame.Canvas.ShopScence.GetComponent<ShopScenceController>();
     private static GameScenceController Hud => TestGame.Canvas.GameScence.GetComponent<GameScenceController>();
 
-    /// <summary>From home: a normal game whose second knife, thrown one turn of the target after
-    /// the first, hits it; returns once the continue panel shows.</summary>
-    private static string FailStage(TestGame game)
-    {
-        return game.Do("click HomeScence ButtonPlay", "wait 1", "tap", "wait 2.95", "tap", "wait 1.2");
-    }
-
     /// <summary>From home: a failed game, skipped to the result panel.</summary>
     private static void LoseGame(TestGame game)
     {
-        FailStage(game);
+        game.Do("click HomeScence ButtonPlay");
+        game.FailStage();
         Assert.True(TestGame.Active("PanelContinue"));
         game.Do("wait 2", "click PanelContinue ButtonNoThanksHandle");
         Assert.True(TestGame.Active("PanelDone"));
@@ -286,7 +280,8 @@ public class JobTests2
 
         // Free continue: the continue panel comes and resumes play without any video.
         TestAds.VideosReady = false;
-        FailStage(game);
+        game.Do("click HomeScence ButtonPlay");
+        game.FailStage();
         Assert.True(TestGame.Active("PanelContinue"));
         Engine.Log.Clear();
         game.Do("wait 0.5", "click PanelContinue ButtonContinue", "wait 0.5");

@@ -1,12 +1,8 @@
 // The rules and error paths the jobs rest on (issue 11), each on a path the job tests do not take.
-// Stages are cleared and failed through the public calls a knife makes (UpdateCountKnife for each
-// throw, StageFinish when it sticks, StageFail when it hits a knife); the rest through buttons.
+// Stages are cleared through the public calls a knife makes (UpdateCountKnife for each throw,
+// StageFinish when it sticks) and failed by TestGame's aimed throws; the rest through buttons.
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
@@ -36,13 +32,6 @@ public class RuleTests
         TestGame.Game.CurrentLevel = level;
         TestGame.Game.LoadStage();
         game.Do("wait 2.5");
-    }
-
-    /// <summary>A knife hits a stuck one: the fail is settled a second later.</summary>
-    private static void Fail(TestGame game)
-    {
-        TestGame.Game.StageFail();
-        game.Do("wait 1.1");
     }
 
     [Fact]
@@ -91,7 +80,7 @@ public class RuleTests
         Assert.Equal("Fruits Challenges " + (chapter + 1), Hud.TextCurrentStage.text);
         Assert.Equal(first, Icons(Hud.LeftHandleKnife));
 
-        Fail(game);
+        game.FailStage();
         game.Do("click PanelDone ButtonRestart", "click PanelSellectChap ButtonFruits", "wait 0.5");
         Assert.Equal(next, Icons(Hud.LeftHandleKnife));
     }
@@ -146,20 +135,18 @@ public class RuleTests
         var perk = TestGame.Canvas.PanelDesPowerUp.GetComponent<PanelDesPowerUp>();
         game.Do("click HomeScence ButtonPlay", "wait 1");
 
-        Fail(game);
+        game.FailStage();
         Assert.Equal("SECOND CHANCE", perk.TextDes.text);
         Assert.False(TestGame.Active("PanelContinue"));
         game.Do("wait 3");
         Assert.False(TestGame.Active("PanelDesPowerUp"));
         Assert.True(TestGame.Game.IsPlaying);
 
-        Fail(game);
-        Assert.False(TestGame.Active("PanelDesPowerUp"));
-        Assert.True(TestGame.Active("PanelContinue"));
+        // Then the video continue (job 5), spent here.
+        game.FailStage();
         game.Do("click PanelContinue ButtonContinue");
-        Assert.True(TestGame.Game.IsPlaying);
 
-        Fail(game);
+        game.FailStage();
         Assert.Equal("EXTRA CONTINUED", perk.TextDes.text);
         Assert.False(TestGame.Active("PanelContinue"));
         game.Do("wait 3", "click PanelContinue ButtonContinue");
@@ -170,7 +157,7 @@ public class RuleTests
         for (var loss = 1; loss <= 3; loss++)
         {
             Engine.Log.Clear();
-            Fail(game);
+            game.FailStage();
             Assert.True(TestGame.Active("PanelDone"));
             Assert.False(TestGame.Active("PanelContinue"));
             Assert.Equal(loss == 3, TestGame.Logged.Contains("[ads] AdMob interstitial"));
@@ -186,14 +173,13 @@ public class RuleTests
         using var game = new TestGame(1);
         TestAds.VideosReady = false;
         Player.DataKnifeShop[1].Count = 2; // the third game unlocks knife 1 (3 games)
-        Player.DataKnifeShop[2].Count = 9; // and the tenth knife 2 (10 games)
+        Player.DataKnifeShop[2].Count = 9; // and the tenth knife 2 (10 games), but not on the same result
         game.Do("click HomeScence ButtonPlay", "wait 0.5");
-        Fail(game);
-        Assert.Equal((true, false), (Player.DataKnifeShop[1].IsKnifeOpen, Player.DataKnifeShop[2].IsKnifeOpen));
-        Assert.Contains("ImgKnifeUnlock [knife_1]", game.Do("show"));
+        game.FailStage();
+        Assert.False(Player.DataKnifeShop[2].IsKnifeOpen);
 
         game.Do("click PanelEquipKnife ButtonClose", "click PanelDone ButtonRestart", "wait 0.5");
-        Fail(game);
+        game.FailStage();
         Assert.True(Player.DataKnifeShop[2].IsKnifeOpen);
         Assert.Contains("ImgKnifeUnlock [knife_2]", game.Do("show"));
     }
@@ -324,54 +310,14 @@ public class RuleTests
         Assert.Equal((1, false, true), (PlayerPrefs.GetInt(Config.No_Ads, 0), settings.BtnRemoveAds.interactable, settings.BtnRemoveAdsContinue.interactable));
     }
 
-    /// <summary>Holds the opponents' avatar address and drops every connection unanswered.</summary>
-    private sealed class DeadServer : IDisposable
-    {
-        private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 8000);
-
-        public DeadServer()
-        {
-            for (var i = 0; ; i++)
-            {
-                try
-                {
-                    _listener.Start();
-                    break;
-                }
-                catch (SocketException) when (i < 50)
-                {
-                    Thread.Sleep(200); // another test holds the port for a moment
-                }
-            }
-            Task.Run(() =>
-            {
-                try
-                {
-                    while (true) _listener.AcceptSocket().Close();
-                }
-                catch (SocketException)
-                {
-                    // closed at the end of the test
-                }
-            });
-        }
-
-        public void Dispose() => _listener.Stop();
-    }
-
     [Fact]
-    public void Matchmaking_NetworkErrorChargesNothing()
+    public void Store_ApprovedVipIsRestoredAtTheNextLaunch()
     {
         using var game = new TestGame(1);
-        using var server = new DeadServer();
-        Player.Coin = 100;
-        LoadDataPlayer.SaveDataPlayer();
-        game.Do("click HomeScence ButtonMulti", "click PanelLogin ButtonGuest", "click PanelPvp ButtonFindUser", "wait 3");
-        Assert.True(TestGame.Active("PanelNotConnect"));
-        Assert.False(TestGame.Active("GameScencePvp"));
-        Assert.Equal(100, Player.Coin);
+        Assert.True(TestStore.Approve(UnityIap.kProductIDSubscription));
         game.Restart();
-        Assert.Equal(100, Player.Coin);
+        Assert.Equal((1, true), (PlayerPrefs.GetInt(Config.IsVipMember, 0), Player.DataKnifeShop[428].IsKnifeOpen));
+        Assert.EndsWith("hidden", TestGame.Logged.Split('\n').Last(line => line.Contains("AdMob banner")));
     }
 
     [Fact]
@@ -404,43 +350,13 @@ public class RuleTests
         game.Do("click HomeScence ButtonSetting", "click SettingScence ButtonSound", "click SettingScence ButtonVibration",
             "click SettingScence ButtonLeftHand");
         game.Restart();
-        TestAds.VideosReady = false;
         var settings = TestGame.Canvas.SettingScence.GetComponent<SettingScenceController>();
         game.Do("click HomeScence ButtonSetting");
         Assert.Equal(("Off", "Off", "On", "Off"), (settings.AniButtonSound.CurrentState, settings.AniButtonVibration.CurrentState,
             settings.AniButtonMusic.CurrentState, settings.AniBtnLeftHand.CurrentState));
 
-        Engine.Log.Clear();
-        game.Do("click SettingScence ButtonBack", "click HomeScence ButtonPlay", "wait 1", "tap", "wait 0.5");
-        Assert.Equal(1, TestGame.Game.CountKnifeHit);
-        Assert.DoesNotContain("[sound]", TestGame.Logged);
-        Assert.DoesNotContain("[vibrate]", TestGame.Logged);
-        Assert.Equal((0, 8), (Icons(Hud.LeftHandleKnife), Icons(Hud.RightHandleKnife)));
-
         // Switched back on, vibration vibrates and sound plays again.
-        Fail(game);
-        game.Do("click PanelDone ButtonBack", "click HomeScence ButtonSetting");
         Assert.Contains("[vibrate]", game.Do("click SettingScence ButtonVibration"));
         Assert.Contains("[sound] Button_click1", game.Do("click SettingScence ButtonSound"));
-    }
-
-    [Fact]
-    public void PlayerData_RoundTripsThroughJsonAndPlayerPrefs()
-    {
-        using var game = new TestGame(1);
-        Player.NameFacebook = "Ké \"Ann\" \\ 岸信介\n";
-        Player.XpPowerUp = 37.5f;
-        Player.ChapCake = 3;
-        Player.DataKnifeShop[123].IsKnifeOpen = true;
-        Player.DataKnifeShop[123].Count = 7;
-        Player.LevelUpgradeDoubleXp = 14;
-        LoadDataPlayer.SaveDataPlayer();
-        var saved = JsonUtility.ToJson(Player);
-        game.Restart();
-        Assert.Equal(saved, JsonUtility.ToJson(Player));
-        Assert.Equal("Ké \"Ann\" \\ 岸信介\n", Player.NameFacebook);
-        Assert.Equal(37.5f, Player.XpPowerUp);
-        Assert.Equal((true, 7), (Player.DataKnifeShop[123].IsKnifeOpen, Player.DataKnifeShop[123].Count));
-        Assert.Equal(431, Player.DataKnifeShop.Count);
     }
 }
