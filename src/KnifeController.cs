@@ -175,7 +175,6 @@ public class KnifeController : MonoBehaviour
         _rigidbody2D.gravityScale = 0;
         _rigidbody2D.velocity = (Vector2) transform.up * Speed;
         SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Throw_knife, 1f);
-        GameController.Ins.UpdateCountKnife();
     }
 
     /// <summary>
@@ -289,8 +288,8 @@ public class KnifeController : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops in the target's spinning first child, so it turns with it, and counts the hit. Then the
-    /// stage clears when no knife is left, else the next knife comes (in versus, from the other side
+    /// Stops in the target's spinning first child, so it turns with it, and counts the hit and the knife
+    /// spent (a knife that fails is not spent: a continue gives it back). Then the stage clears when no knife is left, else the next knife comes (in versus, from the other side
     /// once this turn's knives are spent).
     /// </summary>
     private void Stick()
@@ -304,6 +303,7 @@ public class KnifeController : MonoBehaviour
         game.KnifeList.Add(gameObject);
 
         game.CountKnifeHit++;
+        game.UpdateCountKnife();
         var gameScenceController = !game.ModeMulltil
             ? CanvasController.Ins.GameScence.GetComponent<GameScenceController>()
             : CanvasController.Ins.GameScencePvp.GetComponent<GameScenceController>();

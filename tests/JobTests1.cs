@@ -1,5 +1,6 @@
 // Jobs 1-12 of JOBS.md: one short test each, driven as a player drives them (host commands, or
 // the C# call a button makes), reading what the game shows and saves.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
@@ -146,6 +147,19 @@ public class JobTests1
         game.Do("wait 2", "click PanelContinue ButtonNoThanksHandle");
         Assert.True(TestGame.Active("PanelDone"));
         Assert.False(TestGame.Active("PanelContinue"));
+
+        // A run whose last knife fails: Continue gives that knife back, and its throw clears the stage.
+        game.Do("click PanelDone ButtonRestart", "wait 0.5");
+        var icons = TestGame.Canvas.GameScence.GetComponent<GameScenceController>().LeftHandleKnife;
+        for (var i = 0; i < 20 && icons.Cast<Transform>().Count(t => t.GetComponent<UnityEngine.UI.Image>().sprite.name == "item_knife") > 1; i++)
+        {
+            game.Throw();
+        }
+        game.ThrowIntoKnife();
+        game.Do("wait 1", "click PanelContinue ButtonContinue");
+        game.Throw();
+        game.Do("wait 1.2");
+        Assert.Contains("TextCurrentStage = STAGE 2", game.Do("show"));
     }
 
     [Fact]
