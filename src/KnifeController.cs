@@ -289,8 +289,9 @@ public class KnifeController : MonoBehaviour
 
     /// <summary>
     /// Stops in the target's spinning first child, so it turns with it, and counts the hit and the knife
-    /// spent (a knife that fails is not spent: a continue gives it back). Then the stage clears when no knife is left, else the next knife comes (in versus, from the other side
-    /// once this turn's knives are spent).
+    /// spent (a knife that fails is not spent: a continue gives it back). Then the stage clears when no
+    /// knife is left, else the next knife comes (in versus, from the other side once this turn's knives
+    /// are spent).
     /// </summary>
     private void Stick()
     {
