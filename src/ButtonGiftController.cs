@@ -17,6 +17,8 @@ public class ButtonGiftController : MonoBehaviour {
     private readonly int _totalTime = 14400;
     public int CountTime;
     private Animator _animator;
+    // Set while a claim's reward sequence runs, so a second tap cannot claim the same gift again.
+    private bool _isClaiming;
 
     private void Awake() {
         // The first launch starts the clock, so the first gift comes four hours after install, not
@@ -27,6 +29,8 @@ public class ButtonGiftController : MonoBehaviour {
     }
 
     private void OnEnable() {
+        // A claim cut short by hiding the button stopped its coroutine, so the flag starts clear.
+        _isClaiming = false;
         // The timestamp round-trips through DateTime.ToString/Convert.ToDateTime, so both use the
         // current culture.
         var oldTime = Convert.ToDateTime(PlayerPrefs.GetString(Config.DateTimeGif));
@@ -73,9 +77,10 @@ public class ButtonGiftController : MonoBehaviour {
 
     private IEnumerator PlayGift() {
         SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Button_click1);
-        // Claims only while the timer text is hidden; taps during the countdown do nothing beyond
-        // the click sound.
-        if (!TextTime.gameObject.activeInHierarchy) {
+        // Claims only while the timer text is hidden and no claim is running; taps during the
+        // countdown or the reward sequence do nothing beyond the click sound.
+        if (!TextTime.gameObject.activeInHierarchy && !_isClaiming) {
+            _isClaiming = true;
             CanvasController.Ins.PanelClampCoin.gameObject.SetActive(true);
             // Int Range excludes the upper bound, so the bonus is 100 to 149 coins.
             int coinBonus = UnityEngine.Random.Range(100, 150);
@@ -124,6 +129,7 @@ public class ButtonGiftController : MonoBehaviour {
             TextTime.gameObject.SetActive(true);
             _animator.Play("Idle");
             InvokeRepeating("TimeCountDown", 0, 1f);
+            _isClaiming = false;
         }
     }
 }

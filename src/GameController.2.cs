@@ -66,7 +66,7 @@ public partial class GameController : MonoBehaviour
         }
         else if (stage == 5)
         {
-            // Weighting: 70% × 90% = 63% go to index 0 or 1, and 70% × 10% = 7% to index 3. Then
+            // Weighting: 70% × 90% = 63% go to index 0 or 1, and 70% × 10% = 7% to index 2. Then
             // 30% × 90% = 27% go to index 3..5, and 3% to index 6 or later. Mechanic5 needs at
             // least seven entries.
             if (UnityEngine.Random.Range(0, 100) < 70)
@@ -77,7 +77,7 @@ public partial class GameController : MonoBehaviour
                 }
                 else
                 {
-                    mechanic = Mechanic5[3];
+                    mechanic = Mechanic5[2];
                 }
             }
             else
@@ -2602,7 +2602,7 @@ public partial class GameController : MonoBehaviour
                 MonsterPossition = PrefabsPoolControl.SpawnPool.Spawn(_dataMonster.Monster, MonsterPossition.position, Quaternion.identity);
             }
         }
-        else if (stage == 10 || stage == 40 || stage == 70 ||  stage == 100)
+        else if (stage == 10 || stage == 40 || stage == 70 ||  stage == 100 || stage == 0)
         {
             if (mechanic.Contains("E1") || mechanic.Contains("E2"))
             {
@@ -2895,8 +2895,8 @@ public partial class GameController : MonoBehaviour
         }
         else
         {
-            // Regular stages, and the stage-0 boss stage, spawn the monster prefab stored in
-            // _dataMonster. They always use the wood hit sound and leave IdKnifeActive unchanged.
+            // Regular stages spawn the monster prefab stored in _dataMonster. They always use the
+            // wood hit sound and leave IdKnifeActive unchanged.
             MonsterPossition = PrefabsPoolControl.SpawnPool.Spawn(_dataMonster.Monster, MonsterPossition.position, Quaternion.identity);
             _hitAudioClip = LoadRefSounds.Ins.SoundControllerTmp.Hit_Wood;
         }

@@ -17,9 +17,9 @@ public partial class GameController : MonoBehaviour
 		// Default so the label and InitData get a value on paths that never assign a pattern, such
 		// as the fallback branch.
 		var mechanic = Mechanic1[0];
-		// stageOld still holds the previous stage here. When play has moved past it, the three
-		// rotation cursors start over so the new stage begins at its first combination.
-		if (stageOld < CountStageFinish)
+		// stageOld still holds the previous stage here. When play has moved to another stage, the
+		// three rotation cursors start over so the new stage begins at its first combination.
+		if (stageOld != CountStageFinish % 100)
 		{
 			idMechanicStage = 0;
 			typeObsOld = 0;
@@ -2878,7 +2878,7 @@ public partial class GameController : MonoBehaviour
 					Quaternion.identity);
 			}
 		}
-		else if (stageOld == 10 || stageOld == 40 || stageOld == 70 || stageOld == 100)
+		else if (stageOld == 10 || stageOld == 40 || stageOld == 70 || stageOld == 100 || stageOld == 0)
 		{
 			if (mechanic.Contains("E1") || mechanic.Contains("E2"))
 			{

@@ -12,8 +12,7 @@ public partial class GameController : MonoBehaviour
 {
     private void LoadInfoStage()
     {
-        // _countKnife is read before the challenge bonus below is added, so the bonus raises the
-        // stored monster data rather than the count used for this stage.
+        // The challenge bonus below is added to this stage's count, not to the stored monster data.
         _countKnife = _dataMonster.CountKnife;
         // The challenge bonus tiers stack with the separate "> 20" check below. For example,
         // CountStageFinish 50 adds 2 + 1 = 3 knives, and 101 adds 5 + 1 = 6.
@@ -21,24 +20,24 @@ public partial class GameController : MonoBehaviour
         {
             if (CountStageFinish > 100)
             {
-                _dataMonster.CountKnife += 5;
+                _countKnife += 5;
             }
             else if (CountStageFinish > 80)
             {
-                _dataMonster.CountKnife += 4;
+                _countKnife += 4;
             }
             else if (CountStageFinish > 60)
             {
-                _dataMonster.CountKnife += 3;
+                _countKnife += 3;
             }
             else if (CountStageFinish > 40)
             {
-                _dataMonster.CountKnife += 2;
+                _countKnife += 2;
             }
 
             if (CountStageFinish > 20)
             {
-                _dataMonster.CountKnife += 1;
+                _countKnife += 1;
             }
         }
 

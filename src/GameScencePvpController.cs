@@ -105,6 +105,9 @@ public class GameScencePvpController : MonoBehaviour {
                         CanvasController.Ins.PanelPvpLose.gameObject.SetActive(true);
                     }
                 }
+                else {
+                    TimeTurn -= (float) (DateTime.Now - _oldTime).TotalSeconds;
+                }
             }
         }
     }

@@ -158,7 +158,7 @@ public class MonsterController : MonoBehaviour
         }
         else if (type == 6)
         {
-            for (var i = 0; i < 4; i++)
+            for (var i = 0; i < 3; i++)
             {
                 InstanceKnifeObs(i, 120);
             }
@@ -177,7 +177,7 @@ public class MonsterController : MonoBehaviour
             }
             else
             {
-                for (var i = 0; i < 4; i++)
+                for (var i = 0; i < 3; i++)
                 {
                     InstanceCoin(i, 120, 60);
                 }
@@ -567,9 +567,8 @@ public class MonsterController : MonoBehaviour
             return;
         }
 
-        // Random.Range is evaluated again on every loop check, so the count is not fixed before
-        // the loop starts.
-        for (int i = 0; i < Random.Range(0, 4); i++)
+        // The count is drawn once, before the loop starts.
+        for (int i = 0, count = Random.Range(0, 4); i < count; i++)
         {
             Vector3 pos = CirclePoint(transform.position + (Vector3) CircleCollider2D.offset,
                 CircleCollider2D.radius + 0.5f, i + 1.5f, 20);

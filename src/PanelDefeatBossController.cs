@@ -33,7 +33,7 @@ public class PanelDefeatBossController : MonoBehaviour
 
     const string ExtraContinue1 = "You  have 10% chance for one more continue";
     const string ExtraContinue2 = "+5% chance for one more continue";
-    const string MoreCoinFree1 = "When collecting a gift, you will get 5% extra coin!";
+    const string MoreCoinFree1 = "When collecting a gift, you will get 10% extra coin!";
     const string MoreCoinFree2 = "+5% When collecting a gift, you will get extra coin!";
     const string DoubleXp1 = "You have  5% chance for double XP!";
     const string DoubleXp2 = "+2% double XP!";

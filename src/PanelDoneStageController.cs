@@ -43,11 +43,10 @@ public class PanelDoneStageController : MonoBehaviour
         // The rate popup is offered only when the play count is exactly 10, 50 or 100.
         if (GameController.Ins.CountPlayShowRate == 10 || GameController.Ins.CountPlayShowRate == 50 || GameController.Ins.CountPlayShowRate == 100)
         {
-            // When the never-rate flag is set at one of those counts, the method returns here, so
-            // the promotion button and the knife unlock check are skipped for this showing.
-            if (PlayerPrefs.GetInt(Config.NeverRate) != 0)
-                return;
-            CanvasController.Ins.PanelRate.gameObject.SetActive(true);
+            // The never-rate flag only keeps the popup closed; the promotion button and the knife
+            // unlock check below still run.
+            if (PlayerPrefs.GetInt(Config.NeverRate) == 0)
+                CanvasController.Ins.PanelRate.gameObject.SetActive(true);
         }
         RandomButtonAction();
         CheckEquipKnife();
@@ -284,8 +283,8 @@ public class PanelDoneStageController : MonoBehaviour
                 LoadDataPlayer.SaveDataPlayer();
                 GameController.Ins.ShowCoinHandle(LoadDataPlayer.PlayerData.Coin);
                 GameController.Ins.CountClickBtnWatchVideo++;
-                // Hides the button once the watch count passes 10 or no further ad is available.
-                if (GameController.Ins.CountClickBtnWatchVideo > 10
+                // Hides the button once the watch count reaches 10 or no further ad is available.
+                if (GameController.Ins.CountClickBtnWatchVideo >= 10
                      || !API.Instance.Unity.IsVideoAvailable())
                 {
                     ImgButtonRandom.gameObject.SetActive(false);

@@ -51,6 +51,8 @@ public class PanelPowerUp : MonoBehaviour
 
         ButtonLock.SetActive(true);
         ButtonUpGrade.SetActive(false);
+        // A roll cut short by Back never enabled the button again, so each opening does.
+        ButtonUpGrade.GetComponent<Button>().interactable = true;
         // Each power-up level from 2 to 5 unlocks one more slot, and the upgrade button appears
         // only at level 5 or higher.
         if (levelPowerUp >= 5)
@@ -186,8 +188,8 @@ public class PanelPowerUp : MonoBehaviour
             LoadDataPlayer.SaveDataPlayer();
             GameController.Ins.ShowCoinHandle(LoadDataPlayer.PlayerData.Coin);
             StartCoroutine(RandomPowerUpdate());
-            // The button stays disabled until the roll animation ends, which blocks paying for a
-            // second roll meanwhile.
+            // The button stays disabled until the roll animation ends or the panel opens again,
+            // which blocks paying for a second roll meanwhile.
             ButtonUpGrade.GetComponent<Button>().interactable = false;
         }
         else

@@ -19,7 +19,7 @@ public class RandomCoin : MonoBehaviour
     }
     private void Update()
     {
-        transform.position += Direct * Time.fixedDeltaTime * Speed;
+        transform.position += Direct * Time.deltaTime * Speed;
     }
 
     private void OnTriggerExit2D(Collider2D other)

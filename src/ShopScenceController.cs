@@ -378,13 +378,13 @@ public class ShopScenceController : MonoBehaviour
 	public void ButtonWatchVideo()
     {
 		API.Instance.ShowVideo(() => {
-			// Each finished video gives 50 coins. The button hides after more than 10 watches or
+			// Each finished video gives 50 coins. The button hides after the 10th watch or
 			// when no further video is ready.
 			LoadDataPlayer.PlayerData.Coin += 50;
 			LoadDataPlayer.SaveDataPlayer();
 			GameController.Ins.ShowCoinHandle.Invoke(LoadDataPlayer.PlayerData.Coin);
 			GameController.Ins.CountClickBtnWatchVideo++;
-			if(GameController.Ins.CountClickBtnWatchVideo > 10 || !API.Instance.Unity.IsVideoAvailable())
+			if(GameController.Ins.CountClickBtnWatchVideo >= 10 || !API.Instance.Unity.IsVideoAvailable())
             {
 				BtnWatchVideo.SetActive(false);
             }

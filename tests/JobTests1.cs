@@ -75,7 +75,7 @@ public class JobTests1
     [Fact]
     public void Job03_NormalPlayClearsStagesUpToTheBoss()
     {
-        using var game = new TestGame(1);
+        using var game = new TestGame(4);
         var screen = game.Do("click HomeScence ButtonPlay", "wait 0.5", "show");
         Assert.Contains("TextCurrentStage = STAGE 1", screen);
         Assert.Contains("LeftHandleKnife: 8 shown (item_knife x8)", screen);
@@ -191,7 +191,7 @@ public class JobTests1
     [Fact]
     public void Job07_BossDefeatGivesXpAndAPerk()
     {
-        using var game = new TestGame(1);
+        using var game = new TestGame(4);
         TestGame.Player.XpPowerUp = 95;
         PlayToBoss(game);
         game.Do("wait 2.5");

@@ -173,8 +173,8 @@ public class JobTests2
         Assert.Equal("Gift", gift.GetComponent<Animator>().CurrentState);
         Assert.False(gift.TextTime.gameObject.activeSelf);
 
-        game.Do("click ButtonGift ButtonGift");
-        var coins = TestGame.Player.Coin;
+        game.Do("click ButtonGift ButtonGift", "wait 0.5", "click ButtonGift ButtonGift");
+        var coins = TestGame.Player.Coin; // one gift, though tapped twice
         Assert.InRange(coins, 100, 149);
         Assert.Equal("FREE GIFTS\n+" + coins, TestGame.Canvas.PanelClampCoin.GetComponent<ClampCoinController>().TextCoin.text);
         game.Do("wait 3.1");
@@ -211,6 +211,10 @@ public class JobTests2
         var p = TestGame.Player;
         Assert.Contains(p.PercentSecondChance + p.PercentExtraContinued + p.PercentMoreCoinFreeGift + p.PercentDoubleXp, new[] { 2, 5 });
         Assert.Equal(p.PercentSecondChance + "% Second chance", panel.TextPercentSecondChance.text);
+
+        // Back during a roll: the upgrade can be bought again when the panel reopens.
+        game.Do("click PanelPowerUp ButtonUpgrade", "wait 0.5", "click PanelPowerUp ButtonBack", "click Bottom ButtonPowerUp");
+        Assert.True(panel.ButtonUpGrade.GetComponent<Button>().interactable);
     }
 
     [Fact]
@@ -324,6 +328,14 @@ public class JobTests2
             "mechanic: S2A ________: h19 sumKnife: 8",
             "mechanic: S2B ________: h0 sumKnife: 8",
         }, seen);
+
+        // At stage 100 (zone 19, level 4, as 99 cleared stages leave it) the table wraps to 0 and
+        // steps through stage 10's bosses.
+        TestGame.Game.CurrentStage = 19;
+        TestGame.Game.CurrentLevel = 4;
+        game.Do("click GameController ButtonTestMechanic", "wait 2");
+        Assert.Equal("mechanic: S10E1", Hud.TextMechanic.text);
+        Assert.Contains(Hud.TextCurrentStage.text, new[] { "Boss: MadBug", "Boss: KumbaHumba" });
     }
 
     [Fact]

@@ -37,7 +37,7 @@ public class RuleTests
     [Fact]
     public void StageTable_KnifeCountsAndBossTiers()
     {
-        using var game = new TestGame(38); // draws an easy, a medium and a hard boss
+        using var game = new TestGame(131); // draws an easy, a medium and a hard boss
         game.Do("click HomeScence ButtonPlay", "wait 1");
 
         // Stage 3 always has ten knives, no boss.
@@ -57,32 +57,33 @@ public class RuleTests
         Assert.Equal(("mechanic: S15M2", "________: h8", "sumKnife: 9"), (Hud.TextMechanic.text, Hud.TextTypeObs.text, Hud.TextKnife.text));
         Assert.Equal((30, "Boss: VolloGol"), (TestGame.Game.ExpBoss, Hud.TextCurrentStage.text));
 
-        // Stage 100 wraps to 0: a hard boss fight (50 XP, 15 knives for H1) on the zone's own monster.
+        // Stage 100 wraps to 0: a hard boss fight (50 XP, 15 knives for H1) on stage 10's H1 boss.
         LoadStage(game, 19, 4);
         Assert.Equal(100, TestGame.Game.CountStageFinish);
         Assert.Equal(("mechanic: S10H1", "sumKnife: 15", 50), (Hud.TextMechanic.text, Hud.TextKnife.text, TestGame.Game.ExpBoss));
-        Assert.StartsWith("_25Monster_FloodyEye", TestGame.Game.MonsterPossition.name);
+        Assert.Equal("Boss: Vegettien", Hud.TextCurrentStage.text);
     }
 
     [Theory]
-    [InlineData(6, 7, 7)] // stage 19: no bonus
-    [InlineData(7, 8, 9)] // stage 22: +1
-    [InlineData(14, 10, 13)] // stage 43: +2 +1
-    [InlineData(20, 6, 10)] // stage 61: +3 +1
-    [InlineData(27, 8, 13)] // stage 82: +4 +1
-    [InlineData(34, 10, 16)] // stage 103: +5 +1
-    public void ChallengeBonus_RaisesTheStoredCountForTheNextRun(int chapter, int first, int next)
+    [InlineData(6, 7)] // stage 19: no bonus
+    [InlineData(7, 9)] // stage 22: 8 +1
+    [InlineData(14, 13)] // stage 43: 10 +2 +1
+    [InlineData(20, 10)] // stage 61: 6 +3 +1
+    [InlineData(27, 13)] // stage 82: 8 +4 +1
+    [InlineData(34, 16)] // stage 103: 10 +5 +1
+    public void ChallengeBonus_AddsKnivesPastStage20(int chapter, int knives)
     {
         using var game = new TestGame(1);
         TestAds.VideosReady = false;
         Player.ChapFruits = chapter;
         game.Do("click HomeScence ButtonChallenges", "click PanelSellectChap ButtonFruits", "wait 0.5");
         Assert.Equal("Fruits Challenges " + (chapter + 1), Hud.TextCurrentStage.text);
-        Assert.Equal(first, Icons(Hud.LeftHandleKnife));
+        Assert.Equal(knives, Icons(Hud.LeftHandleKnife));
 
+        // Played again, the stage has the same count: the bonus is not stored in the stage data.
         game.FailStage();
         game.Do("click PanelDone ButtonRestart", "click PanelSellectChap ButtonFruits", "wait 0.5");
-        Assert.Equal(next, Icons(Hud.LeftHandleKnife));
+        Assert.Equal(knives, Icons(Hud.LeftHandleKnife));
     }
 
     [Fact]
@@ -328,8 +329,11 @@ public class RuleTests
         TestGame.Game.MultiGame();
         Assert.False(TestGame.Game.AiComputer);
         var timer = TestGame.Canvas.GameScencePvp.GetComponent<GameScencePvpController>();
-        game.Do("wait 1.4", "pause 0.2");
+        game.Do("wait 1.4");
+        var left = timer.TimeTurn;
+        game.Do("pause 0.2");
         Assert.False(TestGame.Active("PanelPvpLose"));
+        Assert.True(timer.TimeTurn <= left - 0.2f); // the time away counts against the turn
 
         game.Do("wait 7");
         Assert.Equal(Color.yellow, timer.TimeLine.color);
