@@ -32,17 +32,17 @@ public partial class GameController : MonoBehaviour
         {
             mechanic = Mechanic2[UnityEngine.Random.Range(0, Mechanic2.Count)];
             _dataMonster.CountKnife = 8;
-            var tmp = new List<int>()
+            var listType = new List<int>()
                 {00,03,19};
-            _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+            _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
         }
         else if (stage == 3)
         {
             mechanic = Mechanic3[UnityEngine.Random.Range(0, Mechanic3.Count)];
             _dataMonster.CountKnife = 10;
-            var tmp = new List<int>()
+            var listType = new List<int>()
                 {00,03,02,14,15};
-            _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+            _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
         }
         else if (stage == 4)
         {
@@ -60,9 +60,9 @@ public partial class GameController : MonoBehaviour
                 mechanic = Mechanic4[UnityEngine.Random.Range(2, Mechanic4.Count)];
             }
             _dataMonster.CountKnife = 8;
-            var tmp = new List<int>()
+            var listType = new List<int>()
                 {06,22};
-            _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+            _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
         }
         else if (stage == 5)
         {
@@ -100,9 +100,9 @@ public partial class GameController : MonoBehaviour
                 // CountKnife keeps the value it had before this call.
                 if (mechanic.Contains("E1") || mechanic.Contains("E2"))
                 {
-                    var tmp = new List<int>()
+                    var listKnife = new List<int>()
                     {12,15};
-                    _dataMonster.CountKnife = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 }
                 else if (mechanic.Contains("E3"))
                 {
@@ -110,15 +110,15 @@ public partial class GameController : MonoBehaviour
                 }
                 // The obstacle type is drawn for every "E" mechanic, whichever knife count was
                 // chosen above.
-                var tmp1 = new List<int>()
+                var listType = new List<int>()
                     {00,19,22};
-                _dataMonster.TypeObs = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("M"))
             {
-                var tmp = new List<int>()
+                var listKnife = new List<int>()
                 {01,02,03,08};
-                _dataMonster.CountKnife = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 _dataMonster.TypeObs = 00;
             }
             else if (mechanic.Contains("H1") || mechanic.Contains("H2"))
@@ -259,34 +259,34 @@ public partial class GameController : MonoBehaviour
             if (mechanic.Contains("S11A") || mechanic.Contains("S11B"))
             {
                 _dataMonster.CountKnife = 12;
-                var tmp = new List<int>()
+                var listType = new List<int>()
                     {00,03};
-                _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("S11C"))
             {
                 // The knife count is 9 or 10 with equal odds, drawn independently of the obstacle
                 // type.
                 _dataMonster.CountKnife = (UnityEngine.Random.Range(0, 100) < 50) ? 9 : 10;
-                var tmp = new List<int>()
+                var listType = new List<int>()
                     {00,03,01,02,09,10,11,14,19,06,15,22,25,07,13,16,24};
-                _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("S11D"))
             {
                 _dataMonster.CountKnife = 9;
-                var tmp = new List<int>()
+                var listType = new List<int>()
                     {01,02,09,10,11,14,19,03,00};
-                _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("S11G"))
             {
                 _dataMonster.CountKnife = 10;
-                var tmp = new List<int>()
+                var listType = new List<int>()
                     {03};
                 // This one-element list always gives type 3. The draw only keeps the same shape as
                 // the other branches.
-                _dataMonster.TypeObs = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
@@ -302,59 +302,59 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic12[UnityEngine.Random.Range(0, Mechanic12.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {08,09};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,24};
                 // The knife count and obstacle type are drawn independently, so all 2 × 2
                 // combinations can occur.
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {08};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {02};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {09};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
@@ -367,70 +367,70 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic13[UnityEngine.Random.Range(0, Mechanic13.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp4 = new List<int>()
+                var listKnife = new List<int>()
                 {11,10};
-                _dataMonster.CountKnife = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
-                var tmp3 = new List<int>();
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                var listType = new List<int>();
                 // The obstacle pool depends on the knife count just drawn. Eleven knives use one
                 // set of obstacle types, and ten knives use another.
                 if (_dataMonster.CountKnife == 11)
                 {
-                    tmp3 = new List<int>()
+                    listType = new List<int>()
                 {15,06,22,25};
                 }
                 else
                 {
-                    tmp3 = new List<int>()
+                    listType = new List<int>()
                 {24,16,07};
                 }
-                _dataMonster.TypeObs = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {02,01,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {09};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,01,02};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
                 // Type 2 appears twice in this pool, so it is drawn with 2/8 odds while the other
                 // entries get 1/8.
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {02,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
@@ -443,76 +443,76 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic14[UnityEngine.Random.Range(0, Mechanic14.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp4 = new List<int>()
+                var listKnife = new List<int>()
                 {14,10};
-                _dataMonster.CountKnife = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
-                var tmp3 = new List<int>();
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                var listType = new List<int>();
                 // Fourteen knives always get type 0. Ten knives draw from the wider pool below.
                 if (_dataMonster.CountKnife == 14)
                 {
-                    tmp3 = new List<int>()
+                    listType = new List<int>()
                 {00};
                 }
                 else
                 {
-                    tmp3 = new List<int>()
+                    listType = new List<int>()
                 {14,01,02,09,10,11,19};
                 }
-                _dataMonster.TypeObs = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {09};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 15)
@@ -584,84 +584,84 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic16[UnityEngine.Random.Range(0, Mechanic16.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12,15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                 _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                 _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                 _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                 _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,03,01,02,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                 _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                 _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                 _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                 _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 17)
@@ -669,84 +669,84 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic17[UnityEngine.Random.Range(0, Mechanic17.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10,12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,12,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {10,11,14,19,01,02,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 18)
@@ -754,84 +754,84 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic18[UnityEngine.Random.Range(0, Mechanic18.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,12,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 19)
@@ -839,85 +839,85 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic19[UnityEngine.Random.Range(0, Mechanic19.Count)];
             if (mechanic.Contains("A") || mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,00,03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
                 // Type 0 appears twice in this pool, giving it 2/10 odds.
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 20)
@@ -999,93 +999,93 @@ public partial class GameController : MonoBehaviour
             if (mechanic.Contains("A"))
             {
 
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,09,10,11,14,25,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,03,09,10,11,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 22)
@@ -1093,93 +1093,93 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic22[UnityEngine.Random.Range(0, Mechanic22.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,09,10,11,14,25,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,03,09,10,11,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 23)
@@ -1187,93 +1187,93 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic23[UnityEngine.Random.Range(0, Mechanic23.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12,15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,09,10,11,14,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,06,09,10,11,14,15,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {24,01,02,03,06,09,10,11,14,15,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19,03,00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {16};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 24)
@@ -1281,93 +1281,93 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic24[UnityEngine.Random.Range(0, Mechanic24.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {16};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,03,00,06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {11};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {03};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00,01,02,09,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {10};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,03,00,06,09,10,11,14,15,16};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 25)
@@ -1451,102 +1451,102 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic26[UnityEngine.Random.Range(0, Mechanic26.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,3,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,11,14,19,6,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {6,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14,13,12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3,1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3,1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("K"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,11,14,19,6,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 27)
@@ -1554,102 +1554,102 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic27[UnityEngine.Random.Range(0, Mechanic27.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15,17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3,0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14,13,12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3,1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3,1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("K"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 28)
@@ -1657,102 +1657,102 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic28[UnityEngine.Random.Range(0, Mechanic28.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {00};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3,1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3,1,2,9,10,14,19,6,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("K"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {2,1,3,6,9,10,11,14,15,19,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 29)
@@ -1760,102 +1760,102 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic29[UnityEngine.Random.Range(0, Mechanic29.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {06,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("K"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 30)
@@ -1926,102 +1926,102 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic31[UnityEngine.Random.Range(0, Mechanic31.Count)];
             if (mechanic.Contains("A"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {15,22,25};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("B"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {15};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("C"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("D"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {6,15,22,25,07,13,16,24};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("E"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("F"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,9,10,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("K"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("G"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {17};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("H"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {13};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0,3};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("I"))
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {0};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp3 = new List<int>()
+                var listKnife = new List<int>()
                 {14};
-                var tmp4 = new List<int>()
+                var listType = new List<int>()
                 {1,2,3,10,11,14,19};
-                _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-                _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         else if (stage == 32)
@@ -2029,12 +2029,12 @@ public partial class GameController : MonoBehaviour
             mechanic = Mechanic32[UnityEngine.Random.Range(0, Mechanic32.Count)];
             // Stage 32 uses one setup whatever the mechanic: always 10 knives, with type 3 or type
             // 0.
-            var tmp3 = new List<int>()
+            var listKnife = new List<int>()
             {10};
-            var tmp4 = new List<int>()
+            var listType = new List<int>()
             {03,00};
-            _dataMonster.CountKnife = tmp3[UnityEngine.Random.Range(0, tmp3.Count)];
-            _dataMonster.TypeObs = tmp4[UnityEngine.Random.Range(0, tmp4.Count)];
+            _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+            _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
         }
         else if (stage == 35 || stage == 65 || stage == 95)
         {
@@ -2045,23 +2045,23 @@ public partial class GameController : MonoBehaviour
             {
                 if (mechanic.Contains("E1") || mechanic.Contains("E2"))
                 {
-                    var tmp = new List<int>()
+                    var listKnife = new List<int>()
                     {12,15};
-                    _dataMonster.CountKnife = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 }
                 else if (mechanic.Contains("E3"))
                 {
                     _dataMonster.CountKnife = 15;
                 }
-                var tmp1 = new List<int>()
+                var listType = new List<int>()
                     {00,19,22};
-                _dataMonster.TypeObs = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (mechanic.Contains("M"))
             {
-                var tmp = new List<int>()
+                var listKnife = new List<int>()
                 {01,02,03,08};
-                _dataMonster.CountKnife = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 _dataMonster.TypeObs = 00;
             }
             else if (mechanic.Contains("H1") || mechanic.Contains("H2"))
@@ -2318,181 +2318,181 @@ public partial class GameController : MonoBehaviour
             // types 6, 15, 22 or 25.
             if (tmp43Count == 0 || tmp43Count == 1 || tmp43Count == 2 || tmp43Count == 3)
             {
-                var tmp3 = UnityEngine.Random.Range(0, 100);
-                if (tmp3 < 20)
+                var chance = UnityEngine.Random.Range(0, 100);
+                if (chance < 20)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {15,17};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {01,02,09,10,11,14,19};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
-                else if (tmp3 < 40)
+                else if (chance < 40)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {15,17};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {3,0};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
-                else if (tmp3 < 60)
+                else if (chance < 60)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {15,13};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {06,15,22,25};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
-                else if (tmp3 < 80)
+                else if (chance < 80)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {15,13};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {07,13,16,24};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
                 else
                 {
                     // The top band always gives 8 knives with type 8.
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {8};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {8};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
             }
             else if (tmp43Count == 4)
             {
-                var tmp1 = new List<int>()
+                var listKnife = new List<int>()
                 {13,15};
-                var tmp2 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3};
-                _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (tmp43Count == 5 || tmp43Count == 6)
             {
-                var tmp1 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp2 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3,0,6,15,22,25};
-                _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (tmp43Count == 7 || tmp43Count == 8)
             {
-                var tmp1 = new List<int>()
+                var listKnife = new List<int>()
                 {13,15};
-                var tmp2 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3,0,6,15,22,25};
-                _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (tmp43Count == 9 || tmp43Count == 10)
             {
-                var tmp1 = new List<int>()
+                var listKnife = new List<int>()
                 {13,14};
-                var tmp2 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3,0,6,15,22,25};
-                _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else if (tmp43Count == 11)
             {
                 // Index 11 uses four equal 25% bands of a 0..99 draw.
-                var tmp3 = UnityEngine.Random.Range(0, 100);
-                if (tmp3 < 25)
+                var chance = UnityEngine.Random.Range(0, 100);
+                if (chance < 25)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {13,15};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {01,02,09,10,11,14,19};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
-                else if (tmp3 < 50)
+                else if (chance < 50)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {13,16};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {3,0};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
-                else if (tmp3 < 75)
+                else if (chance < 75)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {13,14};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {6,15,22,25};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
                 else
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {13};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {24,7,13,6};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
             }
             else if (tmp43Count == 12 || tmp43Count == 13)
             {
-                var tmp3 = UnityEngine.Random.Range(0, 100);
+                var chance = UnityEngine.Random.Range(0, 100);
                 // 100 / 3 is integer division and equals 33. The bands are therefore 0..32 (33%),
                 // 33..65 (33%) and 66..99 (34%).
-                if (tmp3 < 100 / 3)
+                if (chance < 100 / 3)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {13};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {01,02,09,10,11,14,19};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
-                else if (tmp3 < 66)
+                else if (chance < 66)
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {14};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {3,0};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
                 else
                 {
-                    var tmp1 = new List<int>()
+                    var listKnife = new List<int>()
                     {12};
-                    var tmp2 = new List<int>()
+                    var listType = new List<int>()
                     {6,15,22,25};
-                    _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                    _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                    _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                    _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
             }
             else if (tmp43Count == 14 || tmp43Count == 15)
             {
-                var tmp1 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp2 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3,0,6,15,22,25};
-                _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
             else
             {
-                var tmp1 = new List<int>()
+                var listKnife = new List<int>()
                 {12};
-                var tmp2 = new List<int>()
+                var listType = new List<int>()
                 {01,02,09,10,11,14,19,3,0,6,15,22,25};
-                _dataMonster.CountKnife = tmp1[UnityEngine.Random.Range(0, tmp1.Count)];
-                _dataMonster.TypeObs = tmp2[UnityEngine.Random.Range(0, tmp2.Count)];
+                _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
+                _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
         }
         // The mechanic, obstacle type and knife count are written to the game scene's debug labels
