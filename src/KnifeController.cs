@@ -228,14 +228,14 @@ public class KnifeController : MonoBehaviour
         Vector2 origin = from != null ? from.position : transform.position;
         Vector2 target = GameController.Ins.MonsterPossition.position;
         var distance = Vector2.Distance(origin, target);
-        var direct = (target - origin).normalized;
+        var direction = (target - origin).normalized;
         // A target turning clockwise (negative spin) brings in what is now on the right, reached by
         // turning the ray clockwise, and the other way round.
         var turn = GameController.Ins.Angle;
         float[] angles = _spin < 0 ? new[] {0, -turn} : _spin > 0 ? new[] {0, turn} : new[] {0, turn, -turn};
         foreach (var angle in angles)
         {
-            Vector2 ray = Quaternion.Euler(0, 0, angle) * (Vector3) direct;
+            Vector2 ray = Quaternion.Euler(0, 0, angle) * (Vector3) direction;
             var hit = Physics2D.Raycast(origin, ray, distance, GameController.Ins.LayerMask);
             if (hit.collider != null && (hit.collider.CompareTag(Config.Knife) || hit.collider.CompareTag(Config.Obs)))
             {

@@ -573,26 +573,26 @@ public class MonsterController : MonoBehaviour
             Vector3 pos = CirclePoint(transform.position + (Vector3) CircleCollider2D.offset,
                 CircleCollider2D.radius + 0.5f, i + 1.5f, 20);
             // The object's up axis points from its position toward the monster's center, which
-            // aims the knife or coin inward.
-            var angle = Quaternion.LookRotation(Vector3.forward, transform.position - pos);
-            var knife = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.Coin, pos, angle);
-            knife.GetComponent<ObsController>().InitObs();
-            GameController.Ins.KnifeList.Add(knife.gameObject);
-            knife.SetParent(transform);
-            knife.localScale = Vector3.one;
+            // aims the coin inward.
+            var rotation = Quaternion.LookRotation(Vector3.forward, transform.position - pos);
+            var coin = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.Coin, pos, rotation);
+            coin.GetComponent<ObsController>().InitObs();
+            GameController.Ins.KnifeList.Add(coin.gameObject);
+            coin.SetParent(transform);
+            coin.localScale = Vector3.one;
         }
     }
 
     /// <summary>
-    /// Returns a point on a circle around center at angle i * distance + startAng degrees, measured
-    /// clockwise from straight up because x uses Sin and y uses Cos. Example: i = 2, distance = 45,
+    /// Returns a point on a circle around center at angle i * step + startAng degrees, measured
+    /// clockwise from straight up because x uses Sin and y uses Cos. Example: i = 2, step = 45,
     /// startAng = 0 gives 90 degrees, which is radius units to the right of center.
     /// </summary>
-    private Vector3 CirclePoint(Vector3 center, float radius, float i, int distance, int startAng = 0)
+    private Vector3 CirclePoint(Vector3 center, float radius, float i, int step, int startAng = 0)
     {
         // i is a float so fractional slots work; InitCircleCoin passes i + 1.5f to shift coins
         // half a step and more off the usual slots.
-        var ang = i * distance + startAng;
+        var ang = i * step + startAng;
         Vector3 pos;
         pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
         pos.y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad);
@@ -605,12 +605,12 @@ public class MonsterController : MonoBehaviour
     /// Knives sit exactly on the collider radius; coins use radius + 0.5 so they sit farther out.
     /// The parent is child 0, so the monster must keep at least one child.
     /// </summary>
-    private void InstanceKnifeObs(int i, int dis = 0)
+    private void InstanceKnifeObs(int i, int step = 0)
     {
         Vector3 pos = CirclePoint(transform.position + (Vector3) CircleCollider2D.offset, CircleCollider2D.radius, i,
-            dis);
-        var angle = Quaternion.LookRotation(Vector3.forward, transform.position - pos);
-        var knife = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.Obs, pos, angle);
+            step);
+        var rotation = Quaternion.LookRotation(Vector3.forward, transform.position - pos);
+        var knife = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.Obs, pos, rotation);
         // Pooled instances can come back in a changed state, so the collider and kinematic flag
         // are reset on every spawn.
         knife.GetComponent<ObsController>().InitObs();
@@ -631,7 +631,7 @@ public class MonsterController : MonoBehaviour
         knife.localScale = Vector3.one;
     }
 
-    private void InstanceCoin(int i, int dis = 0, int startAng = 0)
+    private void InstanceCoin(int i, int step = 0, int startAng = 0)
     {
         // No coins are placed in multiplayer mode; knives are unaffected.
         if (GameController.Ins.ModeMulltil)
@@ -641,14 +641,14 @@ public class MonsterController : MonoBehaviour
 
         Vector3 pos = CirclePoint(transform.position + (Vector3) CircleCollider2D.offset,
             CircleCollider2D.radius + 0.5f, i,
-            dis, startAng);
-        var angle = Quaternion.LookRotation(Vector3.forward, transform.position - pos);
-        var knife = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.Coin, pos, angle);
-        knife.GetComponent<ObsController>().InitObs();
+            step, startAng);
+        var rotation = Quaternion.LookRotation(Vector3.forward, transform.position - pos);
+        var coin = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.Coin, pos, rotation);
+        coin.GetComponent<ObsController>().InitObs();
         // Coins go into KnifeList together with knives, so whatever clears that list also removes
         // the coins.
-        GameController.Ins.KnifeList.Add(knife.gameObject);
-        knife.SetParent(transform.GetChild(0));
-        knife.localScale = Vector3.one;
+        GameController.Ins.KnifeList.Add(coin.gameObject);
+        coin.SetParent(transform.GetChild(0));
+        coin.localScale = Vector3.one;
     }
 }
