@@ -17,8 +17,8 @@ public partial class GameController : MonoBehaviour
 
         KnifeList.Clear();
         LoadStageTest();
-        // Stops a running TestHandle before starting a fresh one, so repeated presses never leave
-        // two test routines running at once.
+        // Stopping by name reaches only a routine started by name, so this leaves a running
+        // TestHandle alone; the _isNext gate above is what keeps two test routines apart.
         StopCoroutine("TestHandle");
         StartCoroutine(TestHandle());
         LoadInfoStage();
@@ -34,8 +34,8 @@ public partial class GameController : MonoBehaviour
         CountStageFinish = CurrentLevel + 1 + (CurrentStage * CountLevel);
 
         PrefabsPoolControl.SpawnPool.DespawnAll();
-        PoolManager.Pools["PoolUi"].DespawnAll();
-        PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PoolManager.Pools[Config.PoolUi].DespawnAll();
+        PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
 
         IsPlaying = true;
 

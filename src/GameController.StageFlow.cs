@@ -56,14 +56,13 @@ public partial class GameController : MonoBehaviour
         // _countKnife - 1, so the list length must match _countKnife here.
         for (var i = 0; i < _countKnife; i++)
         {
-            var itemKnife = PoolManager.Pools["PoolUi"].Spawn(LoadRefPrefaps.Ins.PrefabsPool.Item, CanvasController.Ins.transform);
+            var itemKnife = PoolManager.Pools[Config.PoolUi].Spawn(LoadRefPrefaps.Ins.PrefabsPool.Item, CanvasController.Ins.transform);
             _listCountKnife.Add(itemKnife);
         }
 
         // The pool does not guarantee spawn order, so icons are sorted by GameObject name to give
         // them a stable layout order.
-        var sortItemList = _listCountKnife.OrderBy(n => n.gameObject.name).ToList();
-        _listCountKnife = sortItemList;
+        _listCountKnife = _listCountKnife.OrderBy(n => n.gameObject.name).ToList();
         // A stored value of 0 puts the icons on the left holder with no rotation. Any other value
         // puts them on the right holder, rotated -90 degrees on Z.
         if (PlayerPrefs.GetInt(Config.LeftHandKey, 0) == 0)
@@ -89,18 +88,17 @@ public partial class GameController : MonoBehaviour
             Turn = 1;
             // Knives for the first turn are ceil((count - 2) / 4). For example, 10 knives give
             // ceil(8 / 4) = 2.
-            CountKnifeTurn = ((int) Math.Ceiling((_countKnife - 2) / (float) 4));
+            CountKnifeTurn = (int) Math.Ceiling((_countKnife - 2) / 4f);
             _listCountKnifePvp.Clear();
             for (var i = 0; i < CountKnifeTurn; i++)
             {
                 var itemKnife =
-                    PoolManager.Pools["PoolUiPvp"].Spawn(LoadRefPrefaps.Ins.PrefabsPool.ItemPvp,
+                    PoolManager.Pools[Config.PoolUiPvp].Spawn(LoadRefPrefaps.Ins.PrefabsPool.ItemPvp,
                         CanvasController.Ins.transform);
                 _listCountKnifePvp.Add(itemKnife);
             }
 
-            var sortItemListPvp = _listCountKnifePvp.OrderBy(n => n.gameObject.name).ToList();
-            _listCountKnifePvp = sortItemListPvp;
+            _listCountKnifePvp = _listCountKnifePvp.OrderBy(n => n.gameObject.name).ToList();
             // Icons go to the side whose turn it is, and that player's name plate is shown white
             // while the other is grey. With AiComputer set, the second side is active.
             if (AiComputer)
@@ -127,8 +125,8 @@ public partial class GameController : MonoBehaviour
             }
         }
 
-        // Only four level indicator children exist. Above level 3 they are all hidden, but line
-        // 138 still colours child CurrentLevel, so CountLevel must provide a child at that index.
+        // Only four level indicator children exist. Above level 3 they are all hidden, but the line
+        // after this block still colours child CurrentLevel, so CountLevel must provide a child at that index.
         if (CurrentLevel > 3)
         {
             for (var i = 0; i < 4; i++)
@@ -156,7 +154,7 @@ public partial class GameController : MonoBehaviour
         // name and the 1-based stage.
         if (ModeNormal||ModeMulltil)
         {
-            gameScenceController.TextCurrentStage.text = "STAGE " + CountStageFinish;
+            gameScenceController.TextCurrentStage.text = Config.STAGE + CountStageFinish;
         }
         else if (ModeChallenges)
         {
@@ -293,32 +291,29 @@ public partial class GameController : MonoBehaviour
             foreach (var t in KnifeList)
             {
                 t.transform.parent = null;
-                var colliders = t.GetComponents<BoxCollider2D>();
-                foreach (var item in colliders)
+                foreach (var item in t.GetComponents<BoxCollider2D>())
                 {
                     item.enabled = false;
                 }
 
-                var _rigidbodyKnife = t.GetComponent<Rigidbody2D>();
-                _rigidbodyKnife.isKinematic = false;
-                _rigidbodyKnife.freezeRotation = false;
+                var rigidbodyKnife = t.GetComponent<Rigidbody2D>();
+                rigidbodyKnife.isKinematic = false;
+                rigidbodyKnife.freezeRotation = false;
 
-                var forceDir = Vector2.zero;
-
-                forceDir =(Vector2) (t.transform.position - MonsterPossition.position).normalized;
+                Vector2 forceDir = (t.transform.position - MonsterPossition.position).normalized;
 
                 // Knives to the right of x = 0 spin one way and those to the left spin the other,
                 // so they spin outward on both sides.
                 if (t.transform.position.x > 0)
                 {
-                    _rigidbodyKnife.angularVelocity = 168f;
+                    rigidbodyKnife.angularVelocity = 168f;
                 }
                 else
                 {
-                    _rigidbodyKnife.angularVelocity = -168f;
+                    rigidbodyKnife.angularVelocity = -168f;
                 }
-                _rigidbodyKnife.velocity = forceDir * Random.Range(13f, 18f);
-                _rigidbodyKnife.gravityScale = 3.7f;
+                rigidbodyKnife.velocity = forceDir * Random.Range(13f, 18f);
+                rigidbodyKnife.gravityScale = 3.7f;
                 // A random Z between -4 and 4 spreads the falling knives in depth so they don't
                 // all draw at the same sorting depth.
                 t.transform.position = new Vector3(t.transform.position.x, t.transform.position.y,
@@ -451,11 +446,11 @@ public partial class GameController : MonoBehaviour
             if (ModeNormal&& _dataMonster.IsBoss)
             {
                 CanvasController.Ins.PanelDefeatBoss.gameObject.SetActive(true);
-                var sen = CanvasController.Ins.PanelDefeatBoss.GetComponent<PanelDefeatBossController>()
+                var skeletonGraphic = CanvasController.Ins.PanelDefeatBoss.GetComponent<PanelDefeatBossController>()
                     .SkeletonGraphic;
-                sen.Skeleton.SetSkin(BossDefeat);
-                sen.AnimationState.ClearTrack(0);
-                sen.AnimationState.SetAnimation(0, Config.Animation2, false);
+                skeletonGraphic.Skeleton.SetSkin(BossDefeat);
+                skeletonGraphic.AnimationState.ClearTrack(0);
+                skeletonGraphic.AnimationState.SetAnimation(0, Config.Animation2, false);
                 if (Random.Range(0, 100) < LoadDataPlayer.PlayerData.PercentDoubleXp)
                 {
                     yield return new WaitForSeconds(1.3f);
@@ -484,14 +479,14 @@ public partial class GameController : MonoBehaviour
         CountStageFinish = (CurrentLevel + 1) + (CurrentStage * CountLevel);
         // All pooled world and UI objects are cleared before LoadInfoStage spawns fresh icons.
         PrefabsPoolControl.SpawnPool.DespawnAll();
-        PoolManager.Pools["PoolUi"].DespawnAll();
-        PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PoolManager.Pools[Config.PoolUi].DespawnAll();
+        PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
         IsPlaying = true;
-        string mecha = "S5H3";
+        string mechanic = "S5H3";
         _dataMonster.CountKnife = 1;
         _dataMonster.TypeObs = 0;
         CanvasController.Ins.GameScence.GetComponent<GameScenceController>().TextMechanic.text =
-            "mechanic: " + mecha;
+            "mechanic: " + mechanic;
         CanvasController.Ins.GameScence.GetComponent<GameScenceController>().TextTypeObs.text =
             "________: h" + _dataMonster.TypeObs;
         CanvasController.Ins.GameScence.GetComponent<GameScenceController>().TextKnife.text =
@@ -518,7 +513,7 @@ public partial class GameController : MonoBehaviour
         // The knife id is set before LoadInfoStage and before the boss name lookup, and both rely
         // on it as a DataShop index.
         _dataMonster.IdKnifeActive = 227;
-        MonsterPossition.GetComponent<MonsterController>().InitData(mecha, _dataMonster.TypeObs);
+        MonsterPossition.GetComponent<MonsterController>().InitData(mechanic, _dataMonster.TypeObs);
         PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.FxBgNormal, SpawnKnifePoss.position,
             Quaternion.identity);
         LoadInfoStage();
@@ -652,12 +647,12 @@ public partial class GameController : MonoBehaviour
         {
             if (Turn == 2)
             {
-                CountKnifeTurn = ((int) Math.Ceiling((_countKnife - 2) / (float) 3));
+                CountKnifeTurn = (int) Math.Ceiling((_countKnife - 2) / 3f);
             }
 
             else if (Turn == 3)
             {
-                CountKnifeTurn = ((int) Math.Ceiling((_countKnife - 2) / (float) 2));
+                CountKnifeTurn = (int) Math.Ceiling((_countKnife - 2) / 2f);
             }
             else if (Turn == 4)
             {
@@ -671,19 +666,18 @@ public partial class GameController : MonoBehaviour
 
         // Old turn icons are despawned before new ones are spawned, so the list holds only this
         // turn's icons.
-        PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
         var gameScenePvpController = CanvasController.Ins.GameScencePvp.GetComponent<GameScencePvpController>();
         _listCountKnifePvp.Clear();
         for (var i = 0; i < CountKnifeTurn; i++)
         {
             var itemKnife =
-                PoolManager.Pools["PoolUiPvp"].Spawn(LoadRefPrefaps.Ins.PrefabsPool.ItemPvp,
+                PoolManager.Pools[Config.PoolUiPvp].Spawn(LoadRefPrefaps.Ins.PrefabsPool.ItemPvp,
                     CanvasController.Ins.transform);
             _listCountKnifePvp.Add(itemKnife);
         }
 
-        var sortItemListPvp = _listCountKnifePvp.OrderBy(n => n.gameObject.name).ToList();
-        _listCountKnifePvp = sortItemListPvp;
+        _listCountKnifePvp = _listCountKnifePvp.OrderBy(n => n.gameObject.name).ToList();
         if (AiComputer)
         {
             foreach (var t in _listCountKnifePvp)

@@ -21,7 +21,7 @@ public partial class GameController : MonoBehaviour
         // 100 stages. For a non-negative count it lies in 0..99. That means the stage == 100 tests
         // below can never match, and every hundredth stage arrives here as 0. For example, 205
         // finished stages gives stage 5, and 300 gives stage 0.
-        int stage = (CountStageFinish) % 100;
+        int stage = CountStageFinish % 100;
         if (stage == 1)
         {
             mechanic = Mechanic1[UnityEngine.Random.Range(0, Mechanic1.Count)];
@@ -2311,12 +2311,12 @@ public partial class GameController : MonoBehaviour
             // not be empty. With zero entries, Random.Range(0, 0) returns 0 and indexing the list
             // throws. Each branch below is keyed on the drawn index, not on the mechanic text, so
             // reordering that list changes which knife and obstacle pools go with which mechanic.
-            var tmp43Count = UnityEngine.Random.Range(0, Mechanic33Enless.Count);
-            mechanic = Mechanic33Enless[tmp43Count];
+            var mechanicIndex = UnityEngine.Random.Range(0, Mechanic33Enless.Count);
+            mechanic = Mechanic33Enless[mechanicIndex];
             // Indices 0..3 share one setup split into five 20% bands by a fresh 0..99 draw. For
             // example, a draw of 45 falls in the 40..59 band, which gives 15 or 13 knives with
             // types 6, 15, 22 or 25.
-            if (tmp43Count == 0 || tmp43Count == 1 || tmp43Count == 2 || tmp43Count == 3)
+            if (mechanicIndex == 0 || mechanicIndex == 1 || mechanicIndex == 2 || mechanicIndex == 3)
             {
                 var chance = UnityEngine.Random.Range(0, 100);
                 if (chance < 20)
@@ -2366,7 +2366,7 @@ public partial class GameController : MonoBehaviour
                     _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
             }
-            else if (tmp43Count == 4)
+            else if (mechanicIndex == 4)
             {
                 var listKnife = new List<int>()
                 {13,15};
@@ -2375,7 +2375,7 @@ public partial class GameController : MonoBehaviour
                 _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
-            else if (tmp43Count == 5 || tmp43Count == 6)
+            else if (mechanicIndex == 5 || mechanicIndex == 6)
             {
                 var listKnife = new List<int>()
                 {12};
@@ -2384,7 +2384,7 @@ public partial class GameController : MonoBehaviour
                 _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
-            else if (tmp43Count == 7 || tmp43Count == 8)
+            else if (mechanicIndex == 7 || mechanicIndex == 8)
             {
                 var listKnife = new List<int>()
                 {13,15};
@@ -2393,7 +2393,7 @@ public partial class GameController : MonoBehaviour
                 _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
-            else if (tmp43Count == 9 || tmp43Count == 10)
+            else if (mechanicIndex == 9 || mechanicIndex == 10)
             {
                 var listKnife = new List<int>()
                 {13,14};
@@ -2402,7 +2402,7 @@ public partial class GameController : MonoBehaviour
                 _dataMonster.CountKnife = listKnife[UnityEngine.Random.Range(0, listKnife.Count)];
                 _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
             }
-            else if (tmp43Count == 11)
+            else if (mechanicIndex == 11)
             {
                 // Index 11 uses four equal 25% bands of a 0..99 draw.
                 var chance = UnityEngine.Random.Range(0, 100);
@@ -2443,7 +2443,7 @@ public partial class GameController : MonoBehaviour
                     _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
             }
-            else if (tmp43Count == 12 || tmp43Count == 13)
+            else if (mechanicIndex == 12 || mechanicIndex == 13)
             {
                 var chance = UnityEngine.Random.Range(0, 100);
                 // 100 / 3 is integer division and equals 33. The bands are therefore 0..32 (33%),
@@ -2476,7 +2476,7 @@ public partial class GameController : MonoBehaviour
                     _dataMonster.TypeObs = listType[UnityEngine.Random.Range(0, listType.Count)];
                 }
             }
-            else if (tmp43Count == 14 || tmp43Count == 15)
+            else if (mechanicIndex == 14 || mechanicIndex == 15)
             {
                 var listKnife = new List<int>()
                 {12};

@@ -214,7 +214,7 @@ public partial class GameController : MonoBehaviour
         CancelInvoke();
         InvokeRepeating("RunCountTimePlay", 1f,1);
         // About half of matches pick the computer opponent: 51 to 99 out of 0 to 99 gives true.
-        AiComputer = Random.Range(0, 100) > 50 ? true : false;
+        AiComputer = Random.Range(0, 100) > 50;
         PrefabsPoolControl.SpawnPool.DespawnAll();
         _listSelect.Clear();
         // Each value range picks one chapter, list and background, each with an equal 250-wide
@@ -370,16 +370,16 @@ public partial class GameController : MonoBehaviour
 
         PrefabsPoolControl.SpawnPool.DespawnAll();
 
-        PoolManager.Pools["PoolUi"].DespawnAll();
-        PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PoolManager.Pools[Config.PoolUi].DespawnAll();
+        PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
         IsPlaying = true;
         int currentStage = 1;
-        if (ModeNormal == true)
+        if (ModeNormal)
         {
             StartCoroutine(Normal_LoadObsAndCountKnife());
             PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.FxBgNormal, SpawnKnifePoss.position, Quaternion.identity);
         }
-        else if (ModeMulltil == true)
+        else if (ModeMulltil)
         {
 
 
@@ -452,7 +452,7 @@ public partial class GameController : MonoBehaviour
                 EffectHitBreak = LoadRefPrefaps.Ins.PrefabsPool.Die_monster_E;
             }
         }
-        else if(ModeChallenges == true){
+        else if(ModeChallenges){
              // Challenge monsters get the running stage count as text, unlike versus monsters,
              // which get a mechanic name.
              currentStage = CountStageFinish;
@@ -496,19 +496,19 @@ public partial class GameController : MonoBehaviour
         // never fight over its scale.
         MonsterPossition.DOKill();
         MonsterPossition.localScale = new Vector3(0.68f, 0.68f);
-        if (ModeMulltil == true)
+        if (ModeMulltil)
         {
             MonsterPossition.DOScale(Vector3.one, 0.3f).SetAutoKill(true);
             // Versus and boss stages wait on a fixed timer for the intro animation instead of the
             // tween end, so knives appear even when the tween is killed.
             Invoke("SpawnKnife", 1.3f);
         }
-        else if(ModeChallenges == true){
+        else if(ModeChallenges){
             // Here knives appear only when the scale tween completes; killing the tween before
             // that means no knife spawns.
             MonsterPossition.DOScale(Vector3.one, 0.31f).SetAutoKill(true).OnComplete(SpawnKnife);
         }
-        else if (_dataMonster.IsBoss == true)
+        else if (_dataMonster.IsBoss)
         {
             MonsterPossition.DOScale(Vector3.one, 0.3f).SetAutoKill(true);
             Invoke("SpawnKnife", 2.3f);

@@ -18,7 +18,7 @@ public class PanelNotConnected : MonoBehaviour
         CanvasController.Ins.PanelPvp.gameObject.SetActive(true);
         CanvasController.Ins.PanelPvpLose.gameObject.SetActive(false);
         CanvasController.Ins.PanelPvpWin.gameObject.SetActive(false);
-        PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
         PrefabsPoolControl.SpawnPool.DespawnAll();
         this.gameObject.SetActive(false);
     }

@@ -92,7 +92,7 @@ public class PanelPvpLose : MonoBehaviour {
         
         // Clears every pooled effect from the match and the result screen before going back to
         // matchmaking.
-        PathologicalGames.PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PathologicalGames.PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
         PrefabsPoolControl.SpawnPool.DespawnAll();
         gameObject.SetActive(false);
         SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Button_click1, 1);

@@ -93,7 +93,7 @@ public class PanelPvpWin : MonoBehaviour {
         CanvasController.Ins.PanelPvp.gameObject.SetActive(true);
         
         // Returns all pooled match and result effects before reopening the matchmaking panel.
-        PathologicalGames.PoolManager.Pools["PoolUiPvp"].DespawnAll();
+        PathologicalGames.PoolManager.Pools[Config.PoolUiPvp].DespawnAll();
         PrefabsPoolControl.SpawnPool.DespawnAll();
         gameObject.SetActive(false);
         

@@ -340,7 +340,7 @@ public class ShopScenceController : MonoBehaviour
 			// This relies on the names set by SetKnifeShop, which Start runs before any ActivePack
 			// call.
 			int id = Convert.ToInt16(ListGroupKnifeShopPack[packId].GetChild(i).gameObject.name);
-			if(LoadDataPlayer.PlayerData.DataKnifeShop[id].IsKnifeOpen == false)
+			if(!LoadDataPlayer.PlayerData.DataKnifeShop[id].IsKnifeOpen)
 			{
 				SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Unclock_Knife);
 				ActiveKnife(id);
