@@ -29,8 +29,7 @@ public class LoadDataPlayer : MonoBehaviour
     }
     public static void SaveDataPlayer()
     {
-        string jsonPlayer = JsonUtility.ToJson(PlayerData);
-        PlayerPrefs.SetString(Config.PlayerData, jsonPlayer);
+        PlayerPrefs.SetString(Config.PlayerData, JsonUtility.ToJson(PlayerData));
     }
 
     public static void ResetDataPlayer()

@@ -109,7 +109,7 @@ public class PanelDefeatBossController : MonoBehaviour
                     TextLevel.text = "Lv" + LoadDataPlayer.PlayerData.LevelPowerUp;
                     ImgLevelBar.fillAmount = 0;
                     DOTween.To(() => ImgLevelBar.fillAmount, x => ImgLevelBar.fillAmount = x,
-                        (ImgLevelBarFollow.fillAmount), .31f).SetDelay(.31f);
+                        ImgLevelBarFollow.fillAmount, .31f).SetDelay(.31f);
                 });
             }
             else

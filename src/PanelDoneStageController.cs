@@ -28,9 +28,7 @@ public class PanelDoneStageController : MonoBehaviour
         if (GameController.Ins.ModeChallenges)
         {
             TxtCountKnife.text = GameController.Ins.ChapName;
-            Text textCountStage = TextCountStage;
-            int Challenges = GameController.Ins.Challenges;
-            textCountStage.text = "CHALLENGES " + (Challenges + 1).ToString() + " FAILED";
+            TextCountStage.text = "CHALLENGES " + (GameController.Ins.Challenges + 1) + " FAILED";
             BackText.text = "CHALLENGES";
         }
         else if (GameController.Ins.ModeNormal)

@@ -53,13 +53,13 @@ public class PanelPvpLose : MonoBehaviour {
         // of the pot per step.
         for (int i = 0; i < 12; i++) {
             var coinFx = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.CoinFx, CanvasController.Ins.transform);
-            coinFx.transform.position = CoinGif.transform.position + Vector3.left * Random.Range(0f, 1f);
+            coinFx.position = CoinGif.transform.position + Vector3.left * Random.Range(0f, 1f);
             coinFx.DOMove(CoinImageTrans.position, 0.31f).OnComplete(() => {
                 PrefabsPoolControl.SpawnPool.Despawn(coinFx);
             });
             
             var coinFxClone = PrefabsPoolControl.SpawnPool.Spawn(LoadRefPrefaps.Ins.PrefabsPool.CoinFx, CanvasController.Ins.transform);
-            coinFxClone.transform.position = CoinGif.transform.position + Vector3.right * Random.Range(0f, 1f);
+            coinFxClone.position = CoinGif.transform.position + Vector3.right * Random.Range(0f, 1f);
             coinFxClone.DOMove(CoinImageTrans.position, 0.31f).OnComplete(() => {
                 PrefabsPoolControl.SpawnPool.Despawn(coinFxClone);
             });

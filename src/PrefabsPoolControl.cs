@@ -12,7 +12,7 @@ public class PrefabsPoolControl : MonoBehaviour
     {
         // Must run before any spawn call; a pool with this name has to be registered with
         // PoolManager by then, or the lookup fails.
-        SpawnPool = PoolManager.Pools["Prefaps"];
+        SpawnPool = PoolManager.Pools[Config.Prefaps];
     }
 }
 

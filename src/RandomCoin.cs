@@ -24,7 +24,7 @@ public class RandomCoin : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D other)
     {
-        if (other.CompareTag("Monster"))
+        if (other.CompareTag(Config.Monster))
         {
             // The coin stops on leaving a monster, and nothing here sets its speed back.
             Speed = 0;
