@@ -24,7 +24,7 @@ public class FacebookController : MonoBehaviour
     /// <summary>
     /// onLoggedIn runs only after a successful log-in, once the name is saved.
     /// </summary>
-    public void FBlogin(Action onLoggedIn = null)
+    public void FBLogin(Action onLoggedIn = null)
     {
         FB.LogIn((bool success) =>
         {
@@ -41,7 +41,7 @@ public class FacebookController : MonoBehaviour
         });
     }
 
-    public void FBlogut()
+    public void FBLogout()
     {
         FB.LogOut();
         LoadDataPlayer.PlayerData.IsLoginFacebook = false;

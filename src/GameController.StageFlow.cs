@@ -389,9 +389,9 @@ public partial class GameController : MonoBehaviour
         // Stops the play-time counter so TimePlay stops growing while the continue flow runs.
         CancelInvoke("RunCountTimePlay");
         StartCoroutine(ShowPanelContinue());
-        GooglePlayServicesScript.OnAddScoreToLeaderBorad("LEADERBOARD_ID_KNIFE_HIT", CountKnifeHit);
-        GooglePlayServicesScript.OnAddScoreToLeaderBorad("LEADERBOARD_ID_STAGE", CountStageFinish);
-        GooglePlayServicesScript.OnAddScoreToLeaderBorad("LEADERBOARD_ID_COIN", LoadDataPlayer.PlayerData.Coin);
+        GooglePlayServicesScript.OnAddScoreToLeaderBoard("LEADERBOARD_ID_KNIFE_HIT", CountKnifeHit);
+        GooglePlayServicesScript.OnAddScoreToLeaderBoard("LEADERBOARD_ID_STAGE", CountStageFinish);
+        GooglePlayServicesScript.OnAddScoreToLeaderBoard("LEADERBOARD_ID_COIN", LoadDataPlayer.PlayerData.Coin);
         Firebase.Analytics.FirebaseAnalytics.LogEvent("StateComplete", "State", "StateFail");
     }
 

@@ -30,9 +30,9 @@ public class GooglePlayServicesScript : MonoBehaviour
         {
             if (success)
             {
-                // LoadProfiler sets IsLoginGoogle, so the name and avatar are only captured on the
+                // LoadProfile sets IsLoginGoogle, so the name and avatar are only captured on the
                 // first successful sign-in.
-                if (!LoadDataPlayer.PlayerData.IsLoginGoogle) Ins.LoadProfiler();
+                if (!LoadDataPlayer.PlayerData.IsLoginGoogle) Ins.LoadProfile();
                 loginComplete?.Invoke();
                 Debug.Log("Login Sucess");
             }
@@ -57,7 +57,7 @@ public class GooglePlayServicesScript : MonoBehaviour
     /// <summary>
     /// Gửi điểm lên
     /// </summary>
-    public static void OnAddScoreToLeaderBorad(string leaderboard, int value)
+    public static void OnAddScoreToLeaderBoard(string leaderboard, int value)
     {
 
         // When not signed in, the score is dropped without any log.
@@ -84,7 +84,7 @@ public class GooglePlayServicesScript : MonoBehaviour
         ((PlayGamesPlatform)Social.Active).SignOut();
     }
 
-    public void LoadProfiler()
+    public void LoadProfile()
     {
         LoadDataPlayer.PlayerData.IsLoginGoogle = true;
         LoadDataPlayer.PlayerData.NameGoogle = Social.localUser.userName;
@@ -103,9 +103,9 @@ public class GooglePlayServicesScript : MonoBehaviour
         }
         var tex = Social.localUser.image;
         GameController.Ins.ImagePlayer = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2());
-        var bytes = GameController.Ins.ImagePlayer.texture.EncodeToPNG();
         // GetAvatarGoogle reads this same file name back.
-        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "useravatargoogle.png"), bytes);
+        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "useravatargoogle.png"),
+            GameController.Ins.ImagePlayer.texture.EncodeToPNG());
     }
 
     public static Sprite GetAvatarGoogle()
@@ -116,11 +116,10 @@ public class GooglePlayServicesScript : MonoBehaviour
             var path = Path.Combine(Application.persistentDataPath, "useravatargoogle.png");
             if (File.Exists(path))
             {
-                var filebyte = File.ReadAllBytes(path);
                 // The 128x128 size is only a placeholder. LoadImage resizes the texture to the
                 // stored PNG's dimensions.
                 var tex = new Texture2D(128, 128);
-                tex.LoadImage(filebyte);
+                tex.LoadImage(File.ReadAllBytes(path));
                 GameController.Ins.ImagePlayer = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
                 return GameController.Ins.ImagePlayer;
             }

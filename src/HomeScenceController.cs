@@ -19,8 +19,8 @@ public class HomeScenceController : MonoBehaviour{
 
 	private void OnEnable() {
 		// Background index is kept in PlayerPrefs and must stay within ListBackGround.
-		var BgId = PlayerPrefs.GetInt("IdBackGround", 0);
-		GameController.Ins.BackGround.sprite = GameController.Ins.ListBackGround[BgId];
+		var bgId = PlayerPrefs.GetInt("IdBackGround", 0);
+		GameController.Ins.BackGround.sprite = GameController.Ins.ListBackGround[bgId];
 		TextStage.text = "Stage "+LoadDataPlayer.PlayerData.HighState;
 		TextScore.text = "Score "+LoadDataPlayer.PlayerData.HighScore;
 	}
@@ -61,7 +61,7 @@ public class HomeScenceController : MonoBehaviour{
 
 		// A stored login opens the versus panel at once; otherwise the login choice panel opens.
 		if (LoadDataPlayer.PlayerData.IsLoginFacebook) {
-			FacebookController.Instance.FBlogin();
+			FacebookController.Instance.FBLogin();
 			CanvasController.Ins.PanelPvp.gameObject.SetActive(true);
 		}
 		else if (LoadDataPlayer.PlayerData.IsLoginGoogle) {
@@ -90,14 +90,14 @@ public class HomeScenceController : MonoBehaviour{
 		// Taps count only off the UI: pointer -1 is the mouse, 0 the first touch.
 		if (SwipeControll.Ins.Tap && !EventSystem.current.IsPointerOverGameObject(-1) &&
 		    !EventSystem.current.IsPointerOverGameObject(0)) {
-			var BgId = PlayerPrefs.GetInt("IdBackGround", 0);
+			var bgId = PlayerPrefs.GetInt("IdBackGround", 0);
 			// Wraps to the first background after the last.
-			if (BgId < GameController.Ins.ListBackGround.Count - 1)
-				BgId++;
+			if (bgId < GameController.Ins.ListBackGround.Count - 1)
+				bgId++;
 			else
-				BgId = 0;
-			PlayerPrefs.SetInt("IdBackGround", BgId);
-			GameController.Ins.BackGround.sprite = GameController.Ins.ListBackGround[BgId];
+				bgId = 0;
+			PlayerPrefs.SetInt("IdBackGround", bgId);
+			GameController.Ins.BackGround.sprite = GameController.Ins.ListBackGround[bgId];
 			SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.SetBg);
 		}
 	}

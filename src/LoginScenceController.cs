@@ -9,7 +9,7 @@ public class LoginScenceController : MonoBehaviour {
     public void ButtonLogin() {
         API.Instance.IsPauseSystem = true;
         SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Button_click1);
-        FacebookController.Instance.FBlogin(ButtonGuest);
+        FacebookController.Instance.FBLogin(ButtonGuest);
     }
 
     public void ButtonLoginGoogle() {

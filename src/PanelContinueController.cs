@@ -76,7 +76,7 @@ public class PanelContinueController : MonoBehaviour
         _count = 0;
         // One point is hidden every 0.16 s; with 60 points the ring empties in about 9.6 s, close
         // to the 10 s text countdown.
-        InvokeRepeating("TimeDowm", 0.16f, 0.16f);
+        InvokeRepeating("TimeDown", 0.16f, 0.16f);
         // The text ticks once per second from 10 and is never stopped by this method, so it only
         // ends when the panel is disabled.
         InvokeRepeating("TimeDownText", 1f, 1f);
@@ -89,7 +89,7 @@ public class PanelContinueController : MonoBehaviour
         CancelInvoke();
     }
 
-    void TimeDowm()
+    void TimeDown()
     {
         ListPoint[_count].SetActive(false);
         _count++;

@@ -186,12 +186,12 @@ public class SettingScenceController : MonoBehaviour
 		if (LoadDataPlayer.PlayerData.IsLoginFacebook)
         {
 			LoadDataPlayer.PlayerData.IsLoginFacebook = false;
-			FacebookController.Instance.FBlogut();
+			FacebookController.Instance.FBLogout();
 			ButtonFacebook.sprite = Connect;
         }
         else
         {
-			FacebookController.Instance.FBlogin();
+			FacebookController.Instance.FBLogin();
 			ButtonFacebook.sprite = DisConnect;
         }
 		SoundController.PlaySoundEffect(LoadRefSounds.Ins.SoundControllerTmp.Button_click1);

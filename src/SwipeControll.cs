@@ -9,11 +9,11 @@ public class SwipeControll : MonoBehaviour
 
     private bool _tap, _swipeLeft, _swipeRight,_swipeUp, _swipeDown;   
 
-    private bool _isDraging = false;
+    private bool _isDragging = false;
 
     private Vector2 _startTouch, _swipeDelta;
 
-    public Vector2 SwipwDelta { get { return _swipeDelta; } }
+    public Vector2 SwipeDelta { get { return _swipeDelta; } }
 
     private void Awake()
     {
@@ -28,14 +28,14 @@ public class SwipeControll : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0))
         {
-            _isDraging = true;
+            _isDragging = true;
             _tap = true;
             _startTouch = Input.mousePosition;
 
         }
         else if (Input.GetMouseButtonUp(0)) 
         {
-            _isDraging = false;
+            _isDragging = false;
             Reset();
         }
 
@@ -45,19 +45,19 @@ public class SwipeControll : MonoBehaviour
         {
             if (Input.touches[0].phase == TouchPhase.Began)
             {
-                _isDraging = true;
+                _isDragging = true;
                 _tap = true;
                 _startTouch = Input.touches[0].position;
             }
             else if(Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
             {
-                _isDraging = false;
+                _isDragging = false;
                 Reset();
             }
         }
 
         _swipeDelta = Vector2.zero;
-        if (_isDraging)
+        if (_isDragging)
         {
             if (Input.touches.Length > 0)
                 _swipeDelta = Input.touches[0].position - _startTouch;
@@ -103,7 +103,7 @@ public class SwipeControll : MonoBehaviour
     private void Reset()
     {
         _startTouch =_swipeDelta = Vector2.zero;
-        _isDraging = false;
+        _isDragging = false;
     }
 
     public bool SwipeLeft

@@ -1,4 +1,4 @@
-// The rules and error paths the jobs rest on (issue 11), each on a path the job tests do not take.
+// The rules and error paths the jobs rest on, each on a path the job tests do not take.
 // Stages are cleared through the public calls a knife makes when it sticks (UpdateCountKnife, then
 // StageFinish) and failed by TestGame's aimed throws; the rest through buttons.
 using System;
