@@ -34,10 +34,10 @@ public class ButtonGiftController : MonoBehaviour {
         // The timestamp round-trips through DateTime.ToString/Convert.ToDateTime, so both use the
         // current culture.
         var oldTime = Convert.ToDateTime(PlayerPrefs.GetString(Config.DateTimeGif));
-        TimeSpan totalTime = DateTime.Now - oldTime;
+        TimeSpan elapsed = DateTime.Now - oldTime;
         // At exactly 14400 s elapsed this takes the else branch, and the countdown reaches zero on
         // its first tick.
-        if (totalTime.TotalSeconds > _totalTime) {
+        if (elapsed.TotalSeconds > _totalTime) {
             TextTime.gameObject.SetActive(false);
             CancelInvoke();
             _animator.Play("Gift");
@@ -47,7 +47,7 @@ public class ButtonGiftController : MonoBehaviour {
             transform.localEulerAngles = Vector3.zero;
 
             // Remaining seconds, e.g. 3600 s elapsed gives 14400 - 3600 = 10800, shown as 3:00:00.
-            CountTime = _totalTime - (int) totalTime.TotalSeconds;
+            CountTime = _totalTime - (int) elapsed.TotalSeconds;
             TextTime.gameObject.SetActive(true);
             // First tick runs at once, so the shown value starts one second below CountTime.
             InvokeRepeating("TimeCountDown", 0, 1f);
